@@ -236,7 +236,12 @@ namespace adapter.Media
                         this.handleText(reader);
                         break;
                     case XmlNodeType.EndElement:
-                        this.nodeNames.RemoveAt(nodeNames.Count - 1);
+                        // The profile start tag was read before this loop, so its end tag
+                        // arrives with an empty stack.
+                        if (this.nodeNames.Count > 0)
+                        {
+                            this.nodeNames.RemoveAt(nodeNames.Count - 1);
+                        }
                         if (reader.Depth == 2 && reader.Name == "profile")
                         {
                             stop = true;

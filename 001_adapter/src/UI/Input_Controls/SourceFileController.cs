@@ -540,7 +540,7 @@ namespace adapter.UI.Input_Controls
                 Process.Start(new ProcessStartInfo()
                 {
                     FileName = "explorer.exe",
-                    Arguments = "/select," + currentItem.outputFilePath
+                    Arguments = "/select,\"" + currentItem.outputFilePath + "\""
                 });
             }
         }
@@ -558,7 +558,7 @@ namespace adapter.UI.Input_Controls
                 Process.Start(new ProcessStartInfo()
                 {
                     FileName = "explorer.exe",
-                    Arguments = "/select," + currentItem.sourceFilePath
+                    Arguments = "/select,\"" + currentItem.sourceFilePath + "\""
                 });
             }
         }
