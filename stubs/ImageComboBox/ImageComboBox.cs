@@ -46,6 +46,16 @@ namespace ImageComboBox
             get { return items; }
         }
 
+        /// <summary>
+        /// Closes the list once an item is chosen: Mono does not pass on the CB_SHOWDROPDOWN
+        /// message that the program sends for this.
+        /// </summary>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            DroppedDown = false;
+            base.OnSelectedIndexChanged(e);
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             e.DrawBackground();
