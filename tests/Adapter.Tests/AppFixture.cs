@@ -1,7 +1,12 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using adapter.UI;
+using adapter.UI.Input_Controls;
 using Xunit;
 
 namespace adapter.Tests
@@ -60,6 +65,78 @@ namespace adapter.Tests
                 Assert.True(DateTime.Now < end, "timed out");
                 Thread.Sleep(100);
             }
+        }
+
+        internal SourceFileController Sources
+        {
+            get { return Window.mediaViewController1.sourceFileController1; }
+        }
+
+        /// <summary>
+        /// Waits for a message box on the UI thread, closes it and returns its message.
+        /// </summary>
+        internal string CloseMessageBox(int seconds = 60)
+        {
+            string message = null;
+            WaitFor(() =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                {
+                    return false;
+                }
+                message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+                return true;
+            }, seconds);
+            return message;
+        }
+
+        /// <summary>
+        /// Calls a private method of the program, as its own UI (a click handler) does.
+        /// </summary>
+        internal static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Removes every row of the video list through the program's Remove.
+        /// </summary>
+        internal void ClearSources()
+        {
+            Ui(() =>
+            {
+                foreach (ListViewItem item in Sources.video__olvSourceList.Items)
+                {
+                    item.Selected = true;
+                }
+                Sources.RemoveFilesFromSourceList();
+            });
+        }
+
+        /// <summary>
+        /// A new empty folder for one test's files.
+        /// </summary>
+        internal static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "adapter-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// Makes a 3 s, 320x240 clip with sound in the folder with Debian's ffmpeg.
+        /// </summary>
+        internal static string MakeClip(string folder, string name = "clip.mp4")
+        {
+            string path = Path.Combine(folder, name);
+            Process ffmpeg = Process.Start(new ProcessStartInfo("/usr/bin/ffmpeg",
+                "-v error -y -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -f lavfi -i sine=duration=3 -shortest \"" + path + "\"")
+                { UseShellExecute = false });
+            ffmpeg.WaitForExit();
+            Assert.True(File.Exists(path), "ffmpeg made no clip");
+            return path;
         }
     }
 
