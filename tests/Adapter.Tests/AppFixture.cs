@@ -24,9 +24,19 @@ namespace adapter.Tests
             Properties.Settings.Default.welcomeScreenShown = false;
             Properties.Settings.Default.shareScreenShown = false;
             ManualResetEvent shown = new ManualResetEvent(false);
+            Exception failure = null;
             Thread ui = new Thread(() =>
             {
-                Window = new MainWindow();
+                try
+                {
+                    Window = new MainWindow();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    shown.Set();
+                    return;
+                }
                 Window.Shown += (s, e) => shown.Set();
                 Application.Run(Window);
             });
@@ -34,6 +44,7 @@ namespace adapter.Tests
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.WaitOne(60000), "the main window did not show");
+            Assert.Null(failure);
         }
 
         /// <summary>
@@ -98,6 +109,23 @@ namespace adapter.Tests
         internal static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Adds a file to the shown (video) list, as Add does, and returns its row object.
+        /// </summary>
+        internal SourceItem AddSource(string file)
+        {
+            Ui(() => Sources.AddFileToSourceList(file));
+            return Ui(() => Sources.video__olvSourceList.Objects.Cast<SourceItem>().Single(s => s.sourceFilePath == file));
+        }
+
+        /// <summary>
+        /// Clicks the toolbar's Start/Stop button.
+        /// </summary>
+        internal void PressStartStop()
+        {
+            Ui(() => Call(Window.mainToolbar1, "btn_StartStop_Click", null, EventArgs.Empty));
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 namespace adapter.Tests
@@ -19,18 +18,16 @@ namespace adapter.Tests
             string clip = AppFixture.MakeClip(AppFixture.TempFolder());
             try
             {
-                app.Ui(() => app.Sources.AddFileToSourceList(clip));
-                SourceItem item = app.Ui(() => (SourceItem)app.Sources.video__olvSourceList.Objects.Cast<object>().Single());
+                SourceItem item = app.AddSource(clip);
                 app.WaitFor(() => app.Sources.currentlySelectedSourceItem == item);
 
-                Assert.Equal(clip, item.sourceFilePath);
                 Assert.True(app.Ui(() => app.Sources.video__olvSourceList.CheckedObjects.Contains(item)));
                 AdvancedFileProperties probed = item.advancedFileProperties;
                 Assert.InRange(probed.duration, 2.9, 3.1);
                 Assert.Equal(320, probed.videoStreamProperties.width);
                 Assert.Equal(240, probed.videoStreamProperties.height);
-                Assert.NotEqual("", probed.audioStreamProperties.format);
-                Assert.True(probed.audioStreamProperties.sampleRate > 0);
+                Assert.StartsWith("aac", probed.audioStreamProperties.format);
+                Assert.Equal(44100, probed.audioStreamProperties.sampleRate);
             }
             finally
             {
