@@ -57,12 +57,22 @@ namespace adapter.Tests
 
         internal void Ui(Action action)
         {
-            Window.Invoke(action);
+            Ui<object>(() =>
+            {
+                action();
+                return null;
+            });
         }
 
+        /// <summary>
+        /// Runs the function on the UI thread. A call that does not return in time (a modal
+        /// window left open) fails the test instead of hanging the run.
+        /// </summary>
         internal T Ui<T>(Func<T> function)
         {
-            return (T)Window.Invoke(function);
+            IAsyncResult call = Window.BeginInvoke(function);
+            Assert.True(call.AsyncWaitHandle.WaitOne(30000), "the UI thread is blocked");
+            return (T)Window.EndInvoke(call);
         }
 
         /// <summary>
@@ -121,11 +131,11 @@ namespace adapter.Tests
         }
 
         /// <summary>
-        /// Clicks the toolbar's Start/Stop button.
+        /// Clicks the toolbar's Start/Stop button. The click is posted, as it may open a message box.
         /// </summary>
         internal void PressStartStop()
         {
-            Ui(() => Call(Window.mainToolbar1, "btn_StartStop_Click", null, EventArgs.Empty));
+            Window.BeginInvoke((Action)(() => Call(Window.mainToolbar1, "btn_StartStop_Click", null, EventArgs.Empty)));
         }
 
         /// <summary>
