@@ -1,7 +1,12 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using adapter.UI;
+using adapter.UI.Input_Controls;
 using Xunit;
 
 namespace adapter.Tests
@@ -19,9 +24,19 @@ namespace adapter.Tests
             Properties.Settings.Default.welcomeScreenShown = false;
             Properties.Settings.Default.shareScreenShown = false;
             ManualResetEvent shown = new ManualResetEvent(false);
+            Exception failure = null;
             Thread ui = new Thread(() =>
             {
-                Window = new MainWindow();
+                try
+                {
+                    Window = new MainWindow();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    shown.Set();
+                    return;
+                }
                 Window.Shown += (s, e) => shown.Set();
                 Application.Run(Window);
             });
@@ -29,6 +44,7 @@ namespace adapter.Tests
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.WaitOne(60000), "the main window did not show");
+            Assert.Null(failure);
         }
 
         /// <summary>
@@ -41,12 +57,22 @@ namespace adapter.Tests
 
         internal void Ui(Action action)
         {
-            Window.Invoke(action);
+            Ui<object>(() =>
+            {
+                action();
+                return null;
+            });
         }
 
+        /// <summary>
+        /// Runs the function on the UI thread. A call that does not return in time (a modal
+        /// window left open) fails the test instead of hanging the run.
+        /// </summary>
         internal T Ui<T>(Func<T> function)
         {
-            return (T)Window.Invoke(function);
+            IAsyncResult call = Window.BeginInvoke(function);
+            Assert.True(call.AsyncWaitHandle.WaitOne(30000), "the UI thread is blocked");
+            return (T)Window.EndInvoke(call);
         }
 
         /// <summary>
@@ -60,6 +86,95 @@ namespace adapter.Tests
                 Assert.True(DateTime.Now < end, "timed out");
                 Thread.Sleep(100);
             }
+        }
+
+        internal SourceFileController Sources
+        {
+            get { return Window.mediaViewController1.sourceFileController1; }
+        }
+
+        /// <summary>
+        /// Waits for a message box on the UI thread, closes it and returns its message.
+        /// </summary>
+        internal string CloseMessageBox(int seconds = 60)
+        {
+            string message = null;
+            WaitFor(() =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                {
+                    return false;
+                }
+                message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+                return true;
+            }, seconds);
+            return message;
+        }
+
+        /// <summary>
+        /// Calls a private method of the program, as its own UI (a click handler) does.
+        /// </summary>
+        internal static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Adds a file to the shown (video) list, as Add does, and returns its row object.
+        /// </summary>
+        internal SourceItem AddSource(string file)
+        {
+            Ui(() => Sources.AddFileToSourceList(file));
+            return Ui(() => Sources.video__olvSourceList.Objects.Cast<SourceItem>().Single(s => s.sourceFilePath == file));
+        }
+
+        /// <summary>
+        /// Clicks the toolbar's Start/Stop button. The click is posted, as it may open a message box.
+        /// </summary>
+        internal void PressStartStop()
+        {
+            Window.BeginInvoke((Action)(() => Call(Window.mainToolbar1, "btn_StartStop_Click", null, EventArgs.Empty)));
+        }
+
+        /// <summary>
+        /// Removes every row of the video list through the program's Remove.
+        /// </summary>
+        internal void ClearSources()
+        {
+            Ui(() =>
+            {
+                foreach (ListViewItem item in Sources.video__olvSourceList.Items)
+                {
+                    item.Selected = true;
+                }
+                Sources.RemoveFilesFromSourceList();
+            });
+        }
+
+        /// <summary>
+        /// A new empty folder for one test's files.
+        /// </summary>
+        internal static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "adapter-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// Makes a 3 s, 320x240 clip with sound in the folder with Debian's ffmpeg.
+        /// </summary>
+        internal static string MakeClip(string folder, string name = "clip.mp4")
+        {
+            string path = Path.Combine(folder, name);
+            Process ffmpeg = Process.Start(new ProcessStartInfo("/usr/bin/ffmpeg",
+                "-v error -y -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -f lavfi -i sine=duration=3 -shortest \"" + path + "\"")
+                { UseShellExecute = false });
+            ffmpeg.WaitForExit();
+            Assert.True(File.Exists(path), "ffmpeg made no clip");
+            return path;
         }
     }
 
