@@ -778,15 +778,10 @@ namespace TorriVo
 		}
 
 		/// <summary>
-		/// The oldest entry is dropped as soon as the queue is full, before the level check, so the
-		/// queue never holds more than eventLimit entries. A filtered-out event can still evict
-		/// one.
+		/// When the queue is full, a queued event drops the oldest entry, so the queue never holds
+		/// more than eventLimit entries.
 		/// </summary>
 		public void logEvent(LogVerbosity verbosityLevel, string eventMessage) {
-			if (queue_loggedEvents.Count >= eventLimit) {
-				queue_loggedEvents.Dequeue();
-			}
-
 			var dict = new Dictionary<string, object>();
 			dict["level"] = verbosityLevel;
 			dict["timestamp"] = DateTime.Now;
@@ -796,6 +791,9 @@ namespace TorriVo
 			// is at or below queuedLevel, and printed only if it is at or below
 			// consoleOutputLevel.
 			if (verbosityLevel <= queuedLevel) {
+				if (queue_loggedEvents.Count >= eventLimit) {
+					queue_loggedEvents.Dequeue();
+				}
 				queue_loggedEvents.Enqueue(dict);
 			}
 

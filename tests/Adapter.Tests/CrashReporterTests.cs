@@ -29,10 +29,13 @@ namespace adapter.Tests
             reporter.logEvent(LogVerbosity.Error, "error");
             reporter.logEvent(LogVerbosity.Verbose, "verbose");
             reporter.logEvent(LogVerbosity.INFO, "info");
-            reporter.logEvent(LogVerbosity.Brief, "brief");
+            reporter.logEvent(LogVerbosity.Verbose, "verbose");
 
             var queue = (Queue<Dictionary<string, object>>)typeof(CrashReporter)
                 .GetField("queue_loggedEvents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reporter);
+            // Events below the queued level are left out and push nothing out.
+            Assert.Equal(new[] { "error", "info" }, queue.Select(e => (string)e["message"]));
+            reporter.logEvent(LogVerbosity.Brief, "brief");
             Assert.Equal(new[] { "info", "brief" }, queue.Select(e => (string)e["message"]));
             app.Ui(() => reporter.Dispose());
         }
