@@ -164,13 +164,15 @@ namespace adapter.Tests
         }
 
         /// <summary>
-        /// Makes a 3 s, 320x240 clip with sound in the folder with Debian's ffmpeg.
+        /// Makes a 3 s, 320x240 clip with sound in the folder with Debian's ffmpeg, with the colour
+        /// tags that camera and web videos carry.
         /// </summary>
         internal static string MakeClip(string folder, string name = "clip.mp4")
         {
             string path = Path.Combine(folder, name);
             Process ffmpeg = Process.Start(new ProcessStartInfo("/usr/bin/ffmpeg",
-                "-v error -y -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -f lavfi -i sine=duration=3 -shortest \"" + path + "\"")
+                "-v error -y -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -f lavfi -i sine=duration=3 -shortest " +
+                "-pix_fmt yuv420p -color_primaries bt709 -color_trc bt709 -colorspace bt709 -color_range tv \"" + path + "\"")
                 { UseShellExecute = false });
             ffmpeg.WaitForExit();
             Assert.True(File.Exists(path), "ffmpeg made no clip");
