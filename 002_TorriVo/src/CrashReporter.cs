@@ -479,7 +479,7 @@ namespace TorriVo
 			// The assembly's Build number is read as a count of days after the base date given
 			// here. Build 0 gives the base date itself.
 			var buildDate = new DateTime(2000, 1, 1).AddDays(Assembly.GetExecutingAssembly().GetName().Version.Build).ToShortDateString();
-			var ts = Process.GetCurrentProcess().TotalProcessorTime;
+			var ts = DateTime.Now - Process.GetCurrentProcess().StartTime;
 			var clientDrive = new DriveInfo(Directory.GetDirectoryRoot(Application.ExecutablePath));
 
 			lv_General.Items.Add(new ListViewItem(new[] {"Current Date/Time", DateTime.Now.ToString()}));
@@ -497,10 +497,9 @@ namespace TorriVo
 				              Math.Round((decimal)GetTickCount() / 60000 % 60),
 				              Math.Round((decimal)GetTickCount() / 1000 % 60)) 
 			}));
-			// TotalProcessorTime is CPU time, and each figure is the whole total in its own unit,
-			// not a remainder. Example: 90 s of CPU prints as "0 hours 2 mins 90 secs".
+			// The time since the process started. Example: 90 s prints as "0 hours 1 mins 30 secs".
 			lv_General.Items.Add(new ListViewItem(new[] {
-				"Program Uptime", string.Format("{0} hours {1} mins {2} secs", ts.TotalHours.ToString("0"), ts.TotalMinutes.ToString("0"), ts.TotalSeconds.ToString("0"))
+				"Program Uptime", string.Format("{0} hours {1} mins {2} secs", (int)ts.TotalHours, ts.Minutes, ts.Seconds)
 			}));
 			lv_General.Items.Add(new ListViewItem(new[] {"PID", Process.GetCurrentProcess().Id.ToString(CultureInfo.InvariantCulture)}));
 			lv_General.Items.Add(new ListViewItem(new[] {"Thread Count", Process.GetCurrentProcess().Threads.Count.ToString(CultureInfo.InvariantCulture)}));
