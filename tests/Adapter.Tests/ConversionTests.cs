@@ -1,4 +1,8 @@
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using adapter.UI.Output_Controls;
 using Xunit;
 
 namespace adapter.Tests
@@ -53,6 +57,48 @@ namespace adapter.Tests
             finally
             {
                 app.ClearSources();
+            }
+        }
+
+        [Fact]
+        public void AudioIsConvertedIntoTheMusicFolderAndAddedToITunes()
+        {
+            string song = Path.Combine(AppFixture.TempFolder(), "song.mp3");
+            Process.Start(new ProcessStartInfo("/usr/bin/ffmpeg",
+                "-v error -f lavfi -i sine=duration=2 -metadata title=Tune \"" + song + "\"") { UseShellExecute = false }).WaitForExit();
+            // The folder is there already, so checking Add to iTunes asks nothing.
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic), "Adapter")).FullName;
+            OutputDirectoryPanel panel = app.Window.mediaViewController1.outputControllerPanel1.audio__DirectoryPanel;
+            TextWriter console = Console.Out;
+            // The iTunes stand-in prints each track it adds to a playlist.
+            StringWriter iTunes = new StringWriter();
+            Console.SetOut(iTunes);
+            try
+            {
+                app.Ui(() =>
+                {
+                    AppFixture.Call(app.Window.mainToolbar1, "btn_Audio_Click", null, EventArgs.Empty);
+                    app.Sources.AddFileToSourceList(song);
+                    panel.rbDirectITunes.Checked = true;
+                });
+                SourceItem item = app.Ui(() => app.Sources.audio__olvSourceList.Objects.Cast<SourceItem>().Single());
+                app.PressStartStop();
+                Assert.Equal("All conversions have completed.", app.CloseMessageBox(120));
+
+                string output = Path.Combine(folder, "song.mp3");
+                Assert.Equal(output, item.outputFilePath.Replace('\\', '/'));
+                Assert.Equal("Tune", TagLib.File.Create(output).Tag.Title);
+                Assert.Contains("iTunes: added to Adapter: " + item.outputFilePath, iTunes.ToString());
+            }
+            finally
+            {
+                Console.SetOut(console);
+                app.Ui(() =>
+                {
+                    panel.rbUseSourceDirectory.Checked = true;
+                    app.Sources.RemoveFilesFromSourceList();
+                    AppFixture.Call(app.Window.mainToolbar1, "btn_Video_Click", null, EventArgs.Empty);
+                });
             }
         }
     }
