@@ -23,7 +23,7 @@ namespace adapter.Tests
             Assert.NotNull(presets.FindGroupByName("audio_only"));
             Assert.Contains(presets.videoFormats.Cast<VideoFormat>(), f => f.name == "iPhone Ringtone (*.m4r)" && f.format == "m4a");
             Assert.Contains(presets.audioFormats.Cast<AudioFormat>(), f => f.name == "iPhone Ringtone (.m4r)");
-            Assert.NotEmpty(presets.imageFormats);
+            Assert.Contains(presets.imageFormats.Cast<ImageFormat>(), f => f.format == "png");
             Assert.All(presets.videoFormats.Cast<VideoFormat>(), f => Assert.NotEmpty(f.GetAudioCodecs()));
         }
     }
