@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using adapter.UI.Output_Controls;
 using Xunit;
 
@@ -37,6 +39,40 @@ namespace adapter.Tests
             }
             finally
             {
+                app.ClearSources();
+            }
+        }
+
+        [Fact]
+        public void CroppedClipHoldsOnlyTheChosenSpan()
+        {
+            OutputTimeCroppingPanel panel = app.Window.mediaViewController1.outputControllerPanel1.video__TimeCroppingPanel;
+            try
+            {
+                SourceItem item = app.AddSource(AppFixture.MakeClip(AppFixture.TempFolder()));
+                app.Ui(() =>
+                {
+                    // As a drag of the sliders does after cropping is switched on.
+                    panel.cbEnableCropping.Checked = true;
+                    panel.tbStart.Value = panel.tbStart.Maximum / 4;
+                    AppFixture.Call(panel, "tbStart_Scroll", null, EventArgs.Empty);
+                    panel.tbEnd.Value = panel.tbEnd.Maximum * 3 / 4;
+                    AppFixture.Call(panel, "tbEnd_Scroll", null, EventArgs.Empty);
+                });
+                app.PressStartStop();
+                Assert.Equal("All conversions have completed.", app.CloseMessageBox(120));
+
+                double duration = item.advancedFileProperties.duration;
+                Match crop = Regex.Match(item.processCaller.Arguments, " -ss ([0-9.]+) -t ([0-9.]+)");
+                Assert.True(crop.Success, item.processCaller.Arguments);
+                Assert.Equal(duration / 4, double.Parse(crop.Groups[1].Value, CultureInfo.InvariantCulture), 3);
+                Assert.Equal(duration / 2, double.Parse(crop.Groups[2].Value, CultureInfo.InvariantCulture), 3);
+                double outputDuration = TagLib.File.Create(item.outputFilePath.Replace('\\', '/')).Properties.Duration.TotalSeconds;
+                Assert.InRange(outputDuration, duration / 2 - 0.3, duration / 2 + 0.3);
+            }
+            finally
+            {
+                app.Ui(() => panel.cbEnableCropping.Checked = false);
                 app.ClearSources();
             }
         }
