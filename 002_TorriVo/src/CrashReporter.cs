@@ -56,7 +56,7 @@ namespace TorriVo
 		private int eventLimit;
 		private LogVerbosity consoleOutputLevel;
 		private Queue<Dictionary<string, object>> queue_loggedEvents;
-		private readonly string BugReportURI = "http://crashreports.example/crashreportform.php";
+		private readonly string BugReportURI = "https://crashreports.example/crashreportform.php";
 		/// <summary>
 		/// Based on the working directory when the form is created, which need not be the
 		/// executable's folder.
@@ -488,14 +488,14 @@ namespace TorriVo
 			lv_General.Items.Add(new ListViewItem(new[] {"OS", Environment.OSVersion.VersionString}));
 			lv_General.Items.Add(new ListViewItem(new[] {"Language", Application.CurrentInputLanguage.LayoutName}));
 			// GetTickCount is milliseconds since boot in 32 bits, so it wraps after about 49.7
-			// days. Example: 90,061,000 ms shows as "1 Days 1 Hours 1 Mins 1 Secs". Math.Round
-			// rounds to nearest, not down.
+			// days. Example: 90,061,000 ms shows as "1 Days 1 Hours 1 Mins 1 Secs". Each part is
+			// rounded down.
 			lv_General.Items.Add(new ListViewItem(new[] {"System Uptime",
 				string.Format("{0} Days {1} Hours {2} Mins {3} Secs", 
-				              Math.Round((decimal)GetTickCount() / 86400000),
-				              Math.Round((decimal)GetTickCount() / 3600000 % 24),
-				              Math.Round((decimal)GetTickCount() / 60000 % 60),
-				              Math.Round((decimal)GetTickCount() / 1000 % 60)) 
+				              Math.Floor((decimal)GetTickCount() / 86400000),
+				              Math.Floor((decimal)GetTickCount() / 3600000 % 24),
+				              Math.Floor((decimal)GetTickCount() / 60000 % 60),
+				              Math.Floor((decimal)GetTickCount() / 1000 % 60)) 
 			}));
 			// The time since the process started. Example: 90 s prints as "0 hours 1 mins 30 secs".
 			lv_General.Items.Add(new ListViewItem(new[] {
@@ -621,7 +621,7 @@ namespace TorriVo
 
 			//start writing our file data
 			var headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\n"
-				+ " Content-Type: application/octet-stream\r\n\r\n";
+				+ "Content-Type: application/octet-stream\r\n\r\n";
 
 			// The filename sent is the full local path, exactly as passed in.
 			var header = string.Format(headerTemplate, "crashLog", file);
@@ -636,7 +636,9 @@ namespace TorriVo
 				stream.Write(buffer, 0, bytesRead);
 			}
 
-			stream.Write(separatorbytes, 0, separatorbytes.Length);
+			// The body ends with the closing boundary, which carries two trailing dashes.
+			var closingbytes = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
+			stream.Write(closingbytes, 0, closingbytes.Length);
 			fileStream.Close();
 
 			// ContentLength must be set before GetRequestStream. The whole body, file included, is

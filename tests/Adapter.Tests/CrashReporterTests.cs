@@ -69,8 +69,8 @@ namespace adapter.Tests
                 string boundary = r[1].Substring(r[1].IndexOf('=') + 1);
                 Assert.Contains("--" + boundary + "\r\nContent-Disposition: form-data; name=\"applicationName\";\r\n\r\nAdapter", r[2]);
                 Assert.Contains("name=\"machine\";\r\n\r\nbox-7", r[2]);
-                Assert.Contains("filename=\"" + file + "\"", r[2]);
-                Assert.Contains("Stack Trace: at Adapter.Main", r[2]);
+                Assert.Contains("filename=\"" + file + "\"\r\nContent-Type: application/octet-stream\r\n\r\nStack Trace: at Adapter.Main", r[2]);
+                Assert.EndsWith("Stack Trace: at Adapter.Main\r\n--" + boundary + "--\r\n", r[2]);
             }
             finally
             {
