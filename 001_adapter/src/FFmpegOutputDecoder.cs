@@ -71,8 +71,10 @@ namespace adapter
             {
 
                 // GetTempFileName creates an empty file. Adding ".jpeg" gives a separate, new
-                // path, and its extension is what FFmpeg uses to choose the image encoder.
-                string outFile = Path.GetTempFileName() + ".jpeg";
+                // path, and its extension is what FFmpeg uses to choose the image encoder. Both
+                // files are deleted once the frame is read.
+                string tempFile = Path.GetTempFileName();
+                string outFile = tempFile + ".jpeg";
                 StartInfo.FileName = ffmpegExecutablePath;
 
 
@@ -104,26 +106,33 @@ namespace adapter
 
                 ffmpegProcess.Start();
 
+                // The error stream is read to its end before the wait, so FFmpeg never blocks on
+                // a full pipe.
+                StringReader ffmpegReport = new StringReader(ffmpegProcess.StandardError.ReadToEnd());
                 ffmpegProcess.WaitForExit();
+                ffmpegProcess.Close();
                 if (!source.advancedFileProperties.advancedPropertiesAreLoaded)
                 {
                     // FFmpeg writes its description of the input to standard error, so one run
-                    // both grabs the frame and supplies the source properties. The stream is read
-                    // only after the process has exited.
-                    parseFFmpegToProperties(source, ffmpegProcess.StandardError);
+                    // both grabs the frame and supplies the source properties.
+                    parseFFmpegToProperties(source, ffmpegReport);
                 }
                 try
                 {
                     if (System.IO.File.Exists(outFile))
                     {
-                        // Image.FromFile keeps the file open for as long as the returned Image
-                        // lives.
-                        return Image.FromFile(outFile);
+                        // The frame is read into memory, so the file is free to be deleted below.
+                        return Image.FromStream(new MemoryStream(System.IO.File.ReadAllBytes(outFile)));
                     }
                 }
                 catch (Exception ex)
                 {
                     MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.VeryBrief, ex.TargetSite + " " + ex.Message);
+                }
+                finally
+                {
+                    System.IO.File.Delete(tempFile);
+                    System.IO.File.Delete(outFile);
                 }
 
             }
@@ -164,13 +173,17 @@ namespace adapter
                 }
                 try
                 {
-                    // An empty Pictures array throws IndexOutOfRangeException, which is treated as
-                    // no artwork. The cover is scaled to 200x200 whatever its shape.
+                    // An empty Pictures array throws IndexOutOfRangeException, and bytes that are
+                    // no image throw ArgumentException; both are treated as no artwork. The cover
+                    // is scaled to 200x200 whatever its shape.
                     Byte[] pictureBytes = mediaFile.Tag.Pictures[0].Data.Data;
-                    source.advancedFileProperties.audioMetadata.meta__artwork = Image.FromStream(new MemoryStream(pictureBytes)).GetThumbnailImage(200, 200, null, new IntPtr());
+                    using (Image cover = Image.FromStream(new MemoryStream(pictureBytes)))
+                    {
+                        source.advancedFileProperties.audioMetadata.meta__artwork = cover.GetThumbnailImage(200, 200, null, new IntPtr());
+                    }
 
                 }
-                catch (IndexOutOfRangeException e)
+                catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException)
                 {
                     //Failing here is OK, we just have no artwork
                     MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Brief, e.TargetSite + " " + e.Message);
@@ -198,7 +211,7 @@ namespace adapter
             source.advancedFileProperties.advancedPropertiesAreLoaded = true;
 
         }
-        private static void parseFFmpegToProperties(SourceItem source, StreamReader thisLog)
+        private static void parseFFmpegToProperties(SourceItem source, TextReader thisLog)
         {
             string outputLine = thisLog.ReadLine();
             int tryCount = 0;
@@ -218,7 +231,7 @@ namespace adapter
                 outputLine = thisLog.ReadLine();
             } while (outputLine != null);
         }
-        private static void parseFFmpegSourceInfo(SourceItem source, StreamReader thisLog)
+        private static void parseFFmpegSourceInfo(SourceItem source, TextReader thisLog)
         {
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[SOURCE] >>> BEGIN SOURCE INFO <<<");
             string marker_duration = "Duration: ";
@@ -303,7 +316,7 @@ namespace adapter
             if (fileProperties.ContainsKey(marker_start))
             {
                 string startPositionString = (string)fileProperties[marker_start];
-                source.advancedFileProperties.startPosition = Double.Parse(startPositionString);
+                source.advancedFileProperties.startPosition = Double.Parse(startPositionString, System.Globalization.CultureInfo.InvariantCulture);
                 MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[SOURCE] startPosition = " + startPositionString);
             }
             string bitrateString = (string)fileProperties[marker_bitrate];
@@ -341,8 +354,13 @@ namespace adapter
                     resolutionDataChunks = videoStreamInfo[2].Split('x');
                 }
 
-                source.advancedFileProperties.videoStreamProperties.width = Int32.Parse(resolutionDataChunks[0]);
-                source.advancedFileProperties.videoStreamProperties.height = Int32.Parse(resolutionDataChunks[1]);
+                // A stream that FFmpeg could not size, such as cover art that is no image, has no
+                // WIDTHxHEIGHT chunk, and its size stays 0.
+                if (resolutionDataChunks.Length == 2)
+                {
+                    source.advancedFileProperties.videoStreamProperties.width = Int32.Parse(resolutionDataChunks[0]);
+                    source.advancedFileProperties.videoStreamProperties.height = Int32.Parse(resolutionDataChunks[1]);
+                }
                 MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[SOURCE] resolution = " + source.advancedFileProperties.videoStreamProperties.width + " x " + source.advancedFileProperties.videoStreamProperties.height);
                 if (videoStreamInfo[2].Contains(" DAR "))
                 {
@@ -371,7 +389,7 @@ namespace adapter
                         string fpsString = chunk.Remove(chunk.IndexOf(" tbr"));
                         try
                         {
-                            source.advancedFileProperties.videoStreamProperties.fps = Double.Parse(fpsString);
+                            source.advancedFileProperties.videoStreamProperties.fps = Double.Parse(fpsString, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         catch (Exception e)
                         {

@@ -62,14 +62,14 @@ namespace adapter
 
 			try
 			{
-				// The input is split on the current culture's time separator and must read as
-				// hours, minutes, seconds. Each part is parsed with current culture rules, so
-				// "01:02:03.5" gives 3723.5 where "." is the decimal mark.
-				string[] timeArr = durationStr.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator }, StringSplitOptions.None);
+				// The input is split on the invariant time separator ":" and must read as hours,
+				// minutes, seconds. Each part is parsed with invariant rules, as FFmpeg writes
+				// them, so "01:02:03.5" gives 3723.5 whatever the user's culture.
+				string[] timeArr = durationStr.Split(new string[] { System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.TimeSeparator }, StringSplitOptions.None);
 
-				totalSeconds += double.Parse(timeArr[0]) * 60 * 60;
-				totalSeconds += double.Parse(timeArr[1]) * 60;
-				totalSeconds += double.Parse(timeArr[2]);
+				totalSeconds += double.Parse(timeArr[0], System.Globalization.CultureInfo.InvariantCulture) * 60 * 60;
+				totalSeconds += double.Parse(timeArr[1], System.Globalization.CultureInfo.InvariantCulture) * 60;
+				totalSeconds += double.Parse(timeArr[2], System.Globalization.CultureInfo.InvariantCulture);
 
 				return totalSeconds;
 			}
