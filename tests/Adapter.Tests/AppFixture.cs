@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
+using adapter.Media;
 using adapter.UI;
 using adapter.UI.Input_Controls;
 using Xunit;
@@ -139,6 +141,14 @@ namespace adapter.Tests
         }
 
         /// <summary>
+        /// Clicks a format entry of the chooser's menu, as built by the toolbar.
+        /// </summary>
+        internal void PickFormat(MediaFormat format)
+        {
+            Ui(() => Call(Window.mainToolbar1, "OnMenuItemClick", new MenuItem(format.name) { Tag = format }, EventArgs.Empty));
+        }
+
+        /// <summary>
         /// Removes every row of the video list through the program's Remove.
         /// </summary>
         internal void ClearSources()
@@ -177,6 +187,25 @@ namespace adapter.Tests
             ffmpeg.WaitForExit();
             Assert.True(File.Exists(path), "ffmpeg made no clip");
             return path;
+        }
+    }
+
+    /// <summary>
+    /// Reads one video profile, as XMLConfigManager does, from the given params content.
+    /// </summary>
+    internal static class Profiles
+    {
+        internal static VideoFormat Parse(string paramsXml)
+        {
+            XmlTextReader reader = new XmlTextReader(new StringReader(
+                "<formats><profiles><profile name=\"test\" desc=\"Test (*.mp4)\" file_ext=\"mp4\" groups=\"common\" icon=\"outputIcon_film.png\">" +
+                "<params>" + paramsXml + "</params></profile></profiles></formats>"));
+            while (reader.Read() && reader.Name != "profile")
+            {
+            }
+            VideoFormat format = new VideoFormat();
+            format.ParseXMLReader(reader);
+            return format;
         }
     }
 

@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Windows.Forms;
 using adapter.Media;
 using adapter.Media.Video;
 using adapter.Properties;
@@ -18,14 +16,6 @@ namespace adapter.Tests
             this.app = app;
         }
 
-        /// <summary>
-        /// Clicks a format entry of the chooser's menu, as built by the toolbar.
-        /// </summary>
-        private void Pick(VideoFormat format)
-        {
-            app.Ui(() => AppFixture.Call(app.Window.mainToolbar1, "OnMenuItemClick", new MenuItem(format.name) { Tag = format }, EventArgs.Empty));
-        }
-
         [Fact]
         public void PickedVideoFormatIsCurrentAndSaved()
         {
@@ -33,7 +23,7 @@ namespace adapter.Tests
             VideoFormat other = XMLConfigManager.xmlManager.videoFormats.Cast<VideoFormat>().First(f => f.format != original.format);
             try
             {
-                Pick(other);
+                app.PickFormat(other);
 
                 Assert.Same(other, VideoState.videoState.currentVideoFormat);
                 Assert.Same(other, app.Window.mainToolbar1.currentMediaFormat);
@@ -42,7 +32,7 @@ namespace adapter.Tests
             }
             finally
             {
-                Pick(original);
+                app.PickFormat(original);
             }
         }
     }

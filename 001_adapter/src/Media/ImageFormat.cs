@@ -32,6 +32,8 @@ namespace adapter.Media
 	                        nodeKey += nodeNames[i];
 	                    }
 	                    handleElement(reader);
+	                    // A self-closing element has no end tag, so its name leaves the path here.
+	                    if (reader.IsEmptyElement) nodeNames.RemoveAt(nodeNames.Count - 1);
 	                    break;
 	                case XmlNodeType.Text:
 	                    handleText(reader);

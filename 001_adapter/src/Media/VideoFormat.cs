@@ -199,7 +199,10 @@ namespace adapter.Media
                     {
                         Properties.Settings.Default.selectedFormatProfileDescriptions = new System.Collections.Specialized.StringCollection();                        
                     }                    
-                    Properties.Settings.Default.selectedFormatProfileDescriptions.Add(this.name);
+                    if (!Properties.Settings.Default.selectedFormatProfileDescriptions.Contains(this.name))
+                    {
+                        Properties.Settings.Default.selectedFormatProfileDescriptions.Add(this.name);
+                    }
                 }               
                 return isCheckedByDefault;
             }
@@ -231,6 +234,11 @@ namespace adapter.Media
                             this.nodeKey += this.nodeNames[i];
                         }
                         this.handleElement(reader);
+                        // A self-closing element has no end tag, so its name leaves the path here.
+                        if (reader.IsEmptyElement)
+                        {
+                            this.nodeNames.RemoveAt(this.nodeNames.Count - 1);
+                        }
                         break;
                     case XmlNodeType.Text:
                         this.handleText(reader);
@@ -371,7 +379,7 @@ namespace adapter.Media
             {
                 this.parameters = new Dictionary<string, object>((Dictionary<string, object>)dictionary["format__parameters"]);
             }
-            return this.name.Length > 0 && this.identifier.Length > 0 && this.group.Length > 0 && this.format.Length > 0 && this.parameters.Count > 0;
+            return !string.IsNullOrEmpty(this.name) && !string.IsNullOrEmpty(this.identifier) && !string.IsNullOrEmpty(this.group) && !string.IsNullOrEmpty(this.format) && this.parameters.Count > 0;
         }
 
         /// <summary>
