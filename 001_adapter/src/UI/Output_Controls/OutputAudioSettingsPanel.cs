@@ -91,6 +91,7 @@ namespace adapter.UI.Output_Controls
                     this.cbEncoder.SelectedIndex = currentVideoFormat.GetAudioCodecDefaultIndex();
                 }
                 else {
+                    this.cbEncoder.Items.Add("Source");
                     this.cbEncoder.SelectedIndex = 0;
                 }
 
@@ -151,8 +152,9 @@ namespace adapter.UI.Output_Controls
             // With "Source" chosen, the bit rate is kept unless the source's rate is higher than
             // the last listed value. In that case it is capped to that value. Example: a source
             // bitRate of 327680 / 1024 = 320, with a last item of 256, gives " -ab 256". Integer
-            // division drops the remainder.
-            if(this.cbBitRate.SelectedItem.ToString().Equals("Source")) {
+            // division drops the remainder. A list holding only "Source" has no value to cap to,
+            // and the else branch below then adds nothing.
+            if(this.cbBitRate.SelectedItem.ToString().Equals("Source") && this.cbBitRate.Items.Count > 1) {
                 // The last bit rate item must parse as a whole number, or Convert.ToInt32 throws.
                 int tempBitrate = Convert.ToInt32(this.cbBitRate.Items[this.cbBitRate.Items.Count-1]);
                 if(source.advancedFileProperties.audioStreamProperties.bitRate / 1024 > tempBitrate) {

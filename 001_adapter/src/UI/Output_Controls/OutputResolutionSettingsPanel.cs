@@ -19,8 +19,8 @@ namespace adapter.UI.Output_Controls
         private TextBox txtWidth;
         private TextBox txtHeight;
         /// <summary>
-        /// Holds the last text typed into a box while the ratio is locked. Both Validating handlers
-        /// check this value, not the text of the box being validated.
+        /// Holds the last text typed into a box while the ratio is locked. Each Validating handler
+        /// first sets it to the text of the box being validated, then checks it.
         /// </summary>
         private string val;
 
@@ -129,7 +129,8 @@ namespace adapter.UI.Output_Controls
                         return;
                     // With a 1920x1080 source the ratio is 1.7778, so typing 1282 gives 721.125,
                     // truncated to 721, then bumped to 722 below.
-                    nudHeight.Value = (int)(setVal / originalAspectRatio);
+                    // Capped at the box's Maximum, which setting Value does not allow past.
+                    nudHeight.Value = Math.Min((int)(setVal / originalAspectRatio), nudHeight.Maximum);
                 }
                 else nudHeight.Value = 0;
 
@@ -143,6 +144,7 @@ namespace adapter.UI.Output_Controls
         private void txtWidth_Validating(object sender, CancelEventArgs e)
         {
             int iVal = 0;
+            val = txtWidth.Text;
             // An unparsable or empty val becomes 0, which passes the range check while Minimum is
             // 0.
             int.TryParse(val, out iVal);
@@ -164,7 +166,7 @@ namespace adapter.UI.Output_Controls
                     if (!int.TryParse(val, out setVal))
                         return;
                     // A height of 720 at a 1.7778 ratio gives a width of 1280.
-                    nudWidth.Value = (int)(setVal * originalAspectRatio);
+                    nudWidth.Value = Math.Min((int)(setVal * originalAspectRatio), nudWidth.Maximum);
                 }
                 else nudWidth.Value = 0;
 
@@ -175,6 +177,7 @@ namespace adapter.UI.Output_Controls
         private void txtHeight_Validating(object sender, CancelEventArgs e)
         {
             int iVal = 0;
+            val = txtHeight.Text;
             int.TryParse(val, out iVal);
             if (iVal > nudHeight.Maximum || iVal < nudHeight.Minimum)
             {
@@ -185,14 +188,15 @@ namespace adapter.UI.Output_Controls
 
         /// <summary>
         /// The designer sets Checked before attaching this handler, so it runs only on later
-        /// toggles. Width is kept and height recomputed: 640 wide at 1920x1080 gives 360.
+        /// toggles. Width is kept and height recomputed: 640 wide at 1920x1080 gives 360. Before
+        /// SetPixelDimensions gives a ratio, the height is left as it is.
         /// </summary>
         private void cbLockAspectRatio_CheckedChanged(object sender, EventArgs e)
         {
-            if (cbLockAspectRatio.Checked)
+            if (cbLockAspectRatio.Checked && originalAspectRatio > 0)
             {
                 int setVal = Convert.ToInt32(nudWidth.Value);
-                nudHeight.Value = (int)(setVal / originalAspectRatio);
+                nudHeight.Value = Math.Min((int)(setVal / originalAspectRatio), nudHeight.Maximum);
             }
         }
 
@@ -258,7 +262,7 @@ namespace adapter.UI.Output_Controls
             }
             // The slider runs from 0 to 100, so the default 80 becomes " -qcomp 0.8".
             double quality = this.tbQuality.Value * 0.01;
-            ffmpegCommands += " -qcomp " + quality.ToString();
+            ffmpegCommands += " -qcomp " + quality.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             //images carry no audio stream
             if (MainWindow.mainWindowCommonInstance.currentMediaMode == AdapterMediaMode.Image)
