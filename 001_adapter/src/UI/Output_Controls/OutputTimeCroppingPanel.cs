@@ -28,6 +28,10 @@ namespace adapter.UI.Output_Controls
         private double currentTimeCropEnd;
         private double sourceFullDuration;
 
+        // Set by AllowTimeCropping, so that unlocking enables the checkbox only where cropping
+        // applies
+        private bool croppingAllowed;
+
         // Designer controls
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox groupBox1;
@@ -98,6 +102,7 @@ namespace adapter.UI.Output_Controls
         internal void AllowTimeCropping(bool applicable)
         {
             cbEnableCropping.Enabled = applicable;
+            croppingAllowed = applicable;
 
             if (!applicable)
             {
@@ -119,16 +124,17 @@ namespace adapter.UI.Output_Controls
                 return;
             }
 
-            cbEnableCropping.Enabled = !locked;
-            tbStart.Enabled = !locked;
-            tbEnd.Enabled = !locked;
-            txt_startHours.Enabled = !locked;
-            txt_startMinutes.Enabled = !locked;
-            txt_startSeconds.Enabled = !locked;
-            txt_endHours.Enabled = !locked;
-            txt_endMinutes.Enabled = !locked;
-            txt_endSeconds.Enabled = !locked;            
-            lbl_Duration.Enabled = !locked;
+            // Unlocking gives back the state that AllowTimeCropping and the checkbox set.
+            cbEnableCropping.Enabled = !locked && croppingAllowed;
+            tbStart.Enabled = !locked && cbEnableCropping.Checked;
+            tbEnd.Enabled = !locked && cbEnableCropping.Checked;
+            txt_startHours.Enabled = !locked && cbEnableCropping.Checked;
+            txt_startMinutes.Enabled = !locked && cbEnableCropping.Checked;
+            txt_startSeconds.Enabled = !locked && cbEnableCropping.Checked;
+            txt_endHours.Enabled = !locked && cbEnableCropping.Checked;
+            txt_endMinutes.Enabled = !locked && cbEnableCropping.Checked;
+            txt_endSeconds.Enabled = !locked && cbEnableCropping.Checked;            
+            lbl_Duration.Enabled = !locked && cbEnableCropping.Checked;
         }
 
         // Reset the UI for a new file

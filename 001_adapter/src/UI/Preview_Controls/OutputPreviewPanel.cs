@@ -160,7 +160,7 @@ namespace adapter.UI.Preview_Controls
 			this.trackbarPlayProgress.Name = "trackbarPlayProgress";
 			this.trackbarPlayProgress.Size = new Size(350, 45);
 			this.trackbarPlayProgress.TabIndex = 5;
-			this.trackbarPlayProgress.Tag = "true";
+			this.trackbarPlayProgress.Tag = true;
 			this.trackbarPlayProgress.TickStyle = TickStyle.None;
 			this.trackbarPlayProgress.ValueChanged += new EventHandler(this.trackbarPlayProgress_ValueChanged);
 			this.cbShowProgress.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
@@ -308,6 +308,7 @@ namespace adapter.UI.Preview_Controls
 					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Full, ex2.TargetSite + " " + ex2.Message);
 					MessageBox.Show("Unable to preview media.");
 					this.mediaPlaying = false;
+					this.LockTimeCrop(this.mediaPlaying);
 					return;
 				}
 				this.btnPreviewPlay.Image = Resources.pauseSmall;
@@ -350,6 +351,9 @@ namespace adapter.UI.Preview_Controls
 				}
 				finally
 				{
+					// Cleared here too, so that a Stop that throws does not bring this call back
+					// into this branch.
+					this.mediaPlaying = false;
 					this.PreviewStop();
 				}
 			}
@@ -581,13 +585,19 @@ namespace adapter.UI.Preview_Controls
 				try
 				{
 					// A position outside 0..1 gives a value outside the bar's 0..1000 range; the
-					// exception is logged and the bar is left as it was.
+					// exception is logged and the bar is left as it was. Tag is false meanwhile, as
+					// in SetTrackValue, so ValueChanged leaves the bar at the seek point.
+					this.trackbarPlayProgress.Tag = false;
 					this.trackbarPlayProgress.Value = (int)(this.vlcUserControl1.Position * (float)this.trackbarPlayProgress.Maximum);
 				}
 				catch (ArgumentOutOfRangeException ex)
 				{
 					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Full, ex.TargetSite + " " + ex.Message);
 					return;
+				}
+				finally
+				{
+					this.trackbarPlayProgress.Tag = true;
 				}
 			}
 		}
