@@ -4,6 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using adapter.Media;
+using adapter.Media.Audio;
 using adapter.UI.Output_Controls;
 using Xunit;
 
@@ -119,6 +121,8 @@ namespace adapter.Tests
                 });
                 SourceItem item = app.Ui(() => app.Sources.audio__olvSourceList.Objects.Cast<SourceItem>().Single());
                 app.PressStartStop();
+                // The Image tab is shown while the conversion runs; the import still follows it.
+                app.Ui(() => AppFixture.Call(app.Window.mainToolbar1, "btn_Image_Click", null, EventArgs.Empty));
                 Assert.Equal("All conversions have completed.", app.CloseMessageBox(120));
 
                 string output = Path.Combine(folder, "song.mp3");
@@ -131,7 +135,44 @@ namespace adapter.Tests
                 Console.SetOut(console);
                 app.Ui(() =>
                 {
+                    AppFixture.Call(app.Window.mainToolbar1, "btn_Audio_Click", null, EventArgs.Empty);
                     panel.rbUseSourceDirectory.Checked = true;
+                    app.Sources.RemoveFilesFromSourceList();
+                    AppFixture.Call(app.Window.mainToolbar1, "btn_Video_Click", null, EventArgs.Empty);
+                });
+            }
+        }
+
+        [Fact]
+        public void RingtoneTakesAFreeNameBesideAnEarlierOne()
+        {
+            string folder = AppFixture.TempFolder();
+            string song = Path.Combine(folder, "song.mp3");
+            Process.Start(new ProcessStartInfo("/usr/bin/ffmpeg", "-v error -f lavfi -i sine=duration=2 \"" + song + "\"") { UseShellExecute = false }).WaitForExit();
+            string earlier = Path.Combine(folder, "song.m4r");
+            File.WriteAllText(earlier, "earlier ringtone");
+            AudioFormat original = AudioState.audioState.currentAudioFormat;
+            try
+            {
+                app.Ui(() =>
+                {
+                    AppFixture.Call(app.Window.mainToolbar1, "btn_Audio_Click", null, EventArgs.Empty);
+                    app.Sources.AddFileToSourceList(song);
+                });
+                app.PickFormat(XMLConfigManager.xmlManager.audioFormats.Cast<AudioFormat>().Single(f => f.name == "iPhone Ringtone (.m4r)"));
+                SourceItem item = app.Ui(() => app.Sources.audio__olvSourceList.Objects.Cast<SourceItem>().Single());
+                app.PressStartStop();
+                Assert.Equal("All conversions have completed.", app.CloseMessageBox(120));
+
+                Assert.Equal(Path.Combine(folder, "song 1.m4r"), item.outputFilePath.Replace('\\', '/'));
+                Assert.True(File.Exists(Path.Combine(folder, "song 1.m4r")));
+                Assert.Equal("earlier ringtone", File.ReadAllText(earlier));
+            }
+            finally
+            {
+                app.PickFormat(original);
+                app.Ui(() =>
+                {
                     app.Sources.RemoveFilesFromSourceList();
                     AppFixture.Call(app.Window.mainToolbar1, "btn_Video_Click", null, EventArgs.Empty);
                 });

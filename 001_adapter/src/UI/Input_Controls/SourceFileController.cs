@@ -371,6 +371,11 @@ namespace adapter.UI.Input_Controls
         {
             ArrayList invalidVideo = new ArrayList();
             string[] stuff = (string[])e.Data.GetData(DataFormats.FileDrop);
+            // Dropped data that holds no files, such as plain text, adds nothing.
+            if (stuff == null)
+            {
+                return;
+            }
 
             // Paths that are not existing files, such as folders, or are not valid for the current
             // mode are collected and reported together.
@@ -701,9 +706,12 @@ namespace adapter.UI.Input_Controls
         [DllImport("kernel32.dll")]
         private static extern int ResumeThread(IntPtr hThread);
 
+        [DllImport("kernel32.dll")]
+        private static extern bool CloseHandle(IntPtr hObject);
+
         /// <summary>
         /// Set by the conversion thread after each FFmpeg start and read by pause and resume; -1
-        /// until the first conversion starts.
+        /// while no FFmpeg process of a conversion is known to run.
         /// </summary>
         private int currentFFmpegProcessId = -1;
 
@@ -720,8 +728,11 @@ namespace adapter.UI.Input_Controls
         private void SuspendFFmpegProcess()
         {
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "FFmpeg process suspended");
-            // Acts on whichever process id was stored last; GetProcessById throws
-            // ArgumentException when no process with that id is running.
+            // Nothing is suspended before the running item's id is stored.
+            if (currentFFmpegProcessId == -1)
+            {
+                return;
+            }
             Process process = Process.GetProcessById(currentFFmpegProcessId);
 
             foreach (ProcessThread pT in process.Threads)
@@ -737,12 +748,17 @@ namespace adapter.UI.Input_Controls
                 // SuspendThread raises the thread's suspend count and ResumeThread lowers it by
                 // one, so two pauses need two resumes before FFmpeg runs again.
                 SuspendThread(pOpenThread);
+                CloseHandle(pOpenThread);
             }
         }
 
         private void ResumeFFmpegProcess()
         {
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "FFmpeg process resumed");
+            if (currentFFmpegProcessId == -1)
+            {
+                return;
+            }
             Process process = Process.GetProcessById(currentFFmpegProcessId);
 
             foreach (ProcessThread pT in process.Threads)
@@ -754,6 +770,7 @@ namespace adapter.UI.Input_Controls
                 }
 
                 ResumeThread(pOpenThread);
+                CloseHandle(pOpenThread);
             }
         }
 
@@ -850,20 +867,24 @@ namespace adapter.UI.Input_Controls
 
                 // Wait for it to end.
                 source.processCaller.WaitUntilDone();
+                // The id is cleared once the process has ended, so pause and resume between
+                // items do not reach a process that has taken that id since.
+                currentFFmpegProcessId = -1;
 
                 // FFmpeg writes the file with the preset's extension; for ringtones it is renamed
-                // to .m4r afterwards. File.Move does not overwrite, so an existing .m4r of that
-                // name makes it throw.
+                // to .m4r afterwards. File.Move does not overwrite, so an .m4r name already taken
+                // is numbered, as incrementIfTargetExists does.
                 if (outputAsRingtones && File.Exists(source.outputFilePath))
                 {
-                    string newOutputFilepath = Path.ChangeExtension(source.outputFilePath, "m4r");
+                    string newOutputFilepath = Utilities.incrementIfTargetExists(Path.ChangeExtension(source.outputFilePath, "m4r"));
                     File.Move(source.outputFilePath, newOutputFilepath);
-                    source.outputFilePath = Path.ChangeExtension(source.outputFilePath, "m4r");
+                    source.outputFilePath = newOutputFilepath;
                 }
             }// foreach source in source to convert
 
-            // Import happens only after every queued item has run, and never in Image mode.
-            if (MainWindow.mainWindowCommonInstance.currentMediaMode != AdapterMediaMode.Image && importToITunes)
+            // Import happens only after every queued item has run, and never for an Image
+            // conversion, whichever mode is shown meanwhile.
+            if (MainWindow.mainWindowCommonInstance.convertingMediaMode != AdapterMediaMode.Image && importToITunes)
             {
                 importFilesToITunes();
             }
@@ -1101,12 +1122,13 @@ namespace adapter.UI.Input_Controls
 
             // Progress is measured against the cropped span when cropping applies, else against
             // the full duration. Example: a crop from 10 to 70 gives a span of 60, so a time of 30
-            // reads 50%; uncropped with a duration of 120, the same time reads 25%.
+            // reads 50%; uncropped with a duration of 120, the same time reads 25%. An unknown
+            // duration of 0 leaves it at 0.
             if (sourceItem.isCropped && (sourceItem.timeCropEnd - sourceItem.timeCropStart) > 0)
             {
                 percentage = ((currOut * 100) / (sourceItem.timeCropEnd - sourceItem.timeCropStart));
             }
-            else
+            else if (sourceItem.advancedFileProperties.duration > 0)
             {
                 percentage = ((currOut * 100) / sourceItem.advancedFileProperties.duration);
             }
