@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -23,15 +24,11 @@ namespace adapter.Tests
         [Fact]
         public void VideoSeenThroughTheProxyIsDownloadedAndPagesAreNot()
         {
-            byte[] clip = File.ReadAllBytes(AppFixture.MakeClip(AppFixture.TempFolder()));
-            string site = "http://127.0.0.1:" + CrashReporterTests.FreePort() + "/";
-            HttpListener server = new HttpListener();
-            server.Prefixes.Add(site);
-            server.Start();
             // The browser's request for the clip is answered at once; the download's own request
             // waits for the gate, so the count of running downloads can be read meanwhile.
             ManualResetEvent gate = new ManualResetEvent(false);
-            new Thread(() => Serve(server, clip, gate)) { IsBackground = true }.Start();
+            string site;
+            HttpListener server = StartSite(gate, out site);
             FlowLayoutPanel downloads = app.Window.webDownloadController1.pnlDownloads;
             try
             {
@@ -53,6 +50,44 @@ namespace adapter.Tests
             }
         }
 
+        [Fact]
+        public void FailedDownloadCannotBeAdded()
+        {
+            string site;
+            HttpListener server = StartSite(new ManualResetEvent(true), out site);
+            FlowLayoutPanel downloads = app.Window.webDownloadController1.pnlDownloads;
+            try
+            {
+                app.Ui(() => app.Window.SwitchToDownloadView());
+                new WebClient { Proxy = new ThroughProxy() }.DownloadData(site + "broken.mp4");
+
+                app.WaitFor(() => downloads.Controls.Cast<DownloadStatusPanel>().Any(p => p.URL == site + "broken.mp4") && app.Window.downloadingMedia == 0);
+                DownloadStatusPanel panel = app.Ui(() => downloads.Controls.Cast<DownloadStatusPanel>().Single(p => p.URL == site + "broken.mp4"));
+                Button add = (Button)typeof(DownloadStatusPanel).GetField("btn_AddToSourceList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                Assert.False(app.Ui(() => add.Enabled));
+                app.Ui(() => AppFixture.Call(panel, "btn_CancelOrClose_Click", null, EventArgs.Empty));
+            }
+            finally
+            {
+                app.Ui(() => app.Window.SwitchToMediaView());
+                server.Close();
+            }
+        }
+
+        /// <summary>
+        /// Serves a clip for .mp4 paths and a page for others on a free local port.
+        /// </summary>
+        private static HttpListener StartSite(ManualResetEvent gate, out string site)
+        {
+            byte[] clip = File.ReadAllBytes(AppFixture.MakeClip(AppFixture.TempFolder()));
+            site = "http://127.0.0.1:" + CrashReporterTests.FreePort() + "/";
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add(site);
+            server.Start();
+            new Thread(() => Serve(server, clip, gate)) { IsBackground = true }.Start();
+            return server;
+        }
+
         private static void Serve(HttpListener server, byte[] clip, ManualResetEvent gate)
         {
             int clipRequests = 0;
@@ -65,6 +100,13 @@ namespace adapter.Tests
                     if (video && ++clipRequests > 1)
                     {
                         gate.WaitOne(30000);
+                        if (context.Request.Url.AbsolutePath.EndsWith("broken.mp4"))
+                        {
+                            // The download's own request fails.
+                            context.Response.StatusCode = 404;
+                            context.Response.Close();
+                            continue;
+                        }
                     }
                     byte[] body = video ? clip : Encoding.UTF8.GetBytes("<html><body>page</body></html>");
                     context.Response.ContentType = video ? "video/mp4" : "text/html; charset=utf-8";

@@ -277,9 +277,11 @@ namespace adapter.UI.Web_Downloader
         {
             this.progressBar.Value = 100;
             this.progressBar.Visible = false;
-            this.btn_AddToSourceList.Enabled = true;
+            // Only a download that finished can be added; a failed or cancelled one left a broken
+            // or partial file.
+            this.btn_AddToSourceList.Enabled = e.Error == null && !e.Cancelled;
             // Decremented on every completion, whether the download finished, failed or was
-            // cancelled, since e is not inspected.
+            // cancelled.
             MainWindow.mainWindowCommonInstance.downloadingMedia--;
             this.btn_CancelOrClose.Image = global::adapter.Properties.Resources.downloader__close;
             this.tt_CancelOrClose.SetToolTip(this.btn_CancelOrClose, "Close Panel");
