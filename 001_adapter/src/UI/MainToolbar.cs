@@ -48,20 +48,18 @@ namespace adapter.UI
             menuImages.IconSize = new System.Drawing.Size(24, 24);
 
             // The constructor reads the main window's shared instance, so the main window must
-            // exist and have its mode set before this toolbar is created.
+            // exist and have its mode set before this toolbar is created. SwitchMediaTab selects
+            // the default output format of a media mode itself.
             switch (MainWindow.mainWindowCommonInstance.currentMediaMode)
             {
                 case AdapterMediaMode.Video:
                     this.SwitchMediaTab(il_VideoOutputFormats);
-                    this.SelectDefaultOutputFormat();
                     break;
                 case AdapterMediaMode.Audio:
                     this.SwitchMediaTab(il_AudioOutputFormats);
-                    this.SelectDefaultOutputFormat();
                     break;
                 case AdapterMediaMode.Image:
                     this.SwitchMediaTab(il_ImageOutputFormats);
-                    this.SelectDefaultOutputFormat();
                     break;
                 case AdapterMediaMode.Download:
                     // Passing null means Download, and the download branch of SwitchMediaTab never

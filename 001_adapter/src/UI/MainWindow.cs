@@ -275,12 +275,16 @@ namespace adapter.UI
             //show splash window
             splashThread = new System.Threading.Thread(StartSplash);
             // The splash form runs a modal loop on its own thread so it keeps painting while this
-            // constructor blocks. The one-second sleep below gives that thread time to assign
-            // splashWindow before updateSplashText calls it.
+            // constructor blocks. The one-second sleep and the wait below give that thread time
+            // to assign splashWindow and create its handle before updateSplashText calls it.
             splashThread.Start();
 
             //give splash screen a second to process
             System.Threading.Thread.Sleep(1000);
+            while (splashWindow == null || !splashWindow.IsHandleCreated)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
 
             //check for updates?
             selmelinUpdater = new MPUpdater.Updater();
@@ -455,10 +459,17 @@ namespace adapter.UI
             crashReporterInstance.SpawnCrashDialog((Exception)e.ExceptionObject);
             // The dialog is modal, so the proxy shutdown and the window close wait until it is
             // dismissed. Close raises FormClosing, which can still ask for confirmation while work
-            // is running.
+            // is running. It runs on the window's own thread when the exception came from another.
             crashReporterInstance.ShowDialog();
             Fiddler.FiddlerApplication.Shutdown();
-            Close();
+            if (InvokeRequired)
+            {
+                Invoke((MethodInvoker)Close);
+            }
+            else
+            {
+                Close();
+            }
         }
 
         /// <summary>
