@@ -86,6 +86,7 @@ namespace adapter.Tests
         public void LockedRatioKeepsSizesInsideTheirLimits()
         {
             OutputResolutionSettingsPanel panel = app.Window.mediaViewController1.outputControllerPanel1.video__ResolutionSettingsPanel;
+            OutputResolutionSettingsPanel image = app.Window.mediaViewController1.outputControllerPanel1.image__ResolutionSettingsPanel;
             CheckBox ratioLock = (CheckBox)typeof(OutputResolutionSettingsPanel).GetField("cbLockAspectRatio", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
             TextBox width = (TextBox)panel.nudWidth.Controls[1];
             TextBox height = (TextBox)panel.nudHeight.Controls[1];
@@ -125,6 +126,10 @@ namespace adapter.Tests
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                     panel.rbResolutionSame.Checked = true;
                     Assert.Equal(" -qcomp 0.8", panel.GetFFMPEGArgumentsFromPanel(null));
+
+                    // The Image tab lists no preset sizes, so Preset keeps the source size there.
+                    image.rbResolutionPreset.Checked = true;
+                    Assert.Equal(" -qcomp 0.8", image.GetFFMPEGArgumentsFromPanel(null));
                 });
             }
             finally
@@ -132,6 +137,7 @@ namespace adapter.Tests
                 app.Ui(() =>
                 {
                     Thread.CurrentThread.CurrentCulture = culture;
+                    image.rbResolutionSame.Checked = true;
                     panel.SetPixelDimensions(0, 0);
                     if (chosen != null)
                     {

@@ -209,9 +209,10 @@ namespace adapter.UI.Output_Controls
         internal string GetFFMPEGArgumentsFromPanel(SourceItem source)
         {
             string ffmpegCommands = "";
-            // With Same as source selected, no -s is added and the output keeps the source size.
-            // Every fragment starts with a space so they can be appended.
-            if (this.rbResolutionPreset.Checked)
+            // With Same as source selected, or Preset with no size to choose from as in the Image
+            // tab, no -s is added and the output keeps the source size. Every fragment starts
+            // with a space so they can be appended.
+            if (this.rbResolutionPreset.Checked && this.cbSize.SelectedItem != null)
             {
                 if (this.cbShrinkOnly.Checked)
                 {
