@@ -126,15 +126,16 @@ namespace adapter.UI.Output_Controls
 
             // Unlocking gives back the state that AllowTimeCropping and the checkbox set.
             cbEnableCropping.Enabled = !locked && croppingAllowed;
-            tbStart.Enabled = !locked && cbEnableCropping.Checked;
-            tbEnd.Enabled = !locked && cbEnableCropping.Checked;
-            txt_startHours.Enabled = !locked && cbEnableCropping.Checked;
-            txt_startMinutes.Enabled = !locked && cbEnableCropping.Checked;
-            txt_startSeconds.Enabled = !locked && cbEnableCropping.Checked;
-            txt_endHours.Enabled = !locked && cbEnableCropping.Checked;
-            txt_endMinutes.Enabled = !locked && cbEnableCropping.Checked;
-            txt_endSeconds.Enabled = !locked && cbEnableCropping.Checked;            
-            lbl_Duration.Enabled = !locked && cbEnableCropping.Checked;
+            bool cropping = !locked && cbEnableCropping.Checked;
+            tbStart.Enabled = cropping;
+            tbEnd.Enabled = cropping;
+            txt_startHours.Enabled = cropping;
+            txt_startMinutes.Enabled = cropping;
+            txt_startSeconds.Enabled = cropping;
+            txt_endHours.Enabled = cropping;
+            txt_endMinutes.Enabled = cropping;
+            txt_endSeconds.Enabled = cropping;            
+            lbl_Duration.Enabled = cropping;
         }
 
         // Reset the UI for a new file
