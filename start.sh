@@ -2,7 +2,7 @@
 # Builds Adapter and starts it under Mono (in a virtual display when there is none).
 set -e
 cd "$(dirname "$0")"
-dotnet build -nologo -v q 001_adapter/Adapter.csproj -o build
+dotnet build -nologo -v q Adapter/Adapter.csproj -o build
 build=build
 . stubs/env.sh
 if [ -n "$DISPLAY" ]; then
