@@ -127,7 +127,7 @@ namespace adapter
                 }
                 catch (Exception ex)
                 {
-                    MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.VeryBrief, ex.TargetSite + " " + ex.Message);
+                    MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Brief, ex.TargetSite + " " + ex.Message);
                 }
                 finally
                 {
@@ -193,11 +193,11 @@ namespace adapter
             catch (TagLib.UnsupportedFormatException e)
             {
                 //Failing here is OK, we just usually have a video without artwork or audio params (or it's a container type which we don't parse)
-                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.VeryBrief, e.TargetSite + " " + e.Message);
+                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Brief, e.TargetSite + " " + e.Message);
             }
             catch (TagLib.CorruptFileException e)
             {
-                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.VeryBrief, e.TargetSite + " " + e.Message);
+                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Brief, e.TargetSite + " " + e.Message);
             }
             catch (System.IO.IOException e)
             {
@@ -393,7 +393,7 @@ namespace adapter
                         }
                         catch (Exception e)
                         {
-                            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.VeryBrief, e.TargetSite + " " + e.Message);
+                            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Brief, e.TargetSite + " " + e.Message);
                             source.advancedFileProperties.videoStreamProperties.fps = 0;
                         }
                         MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[SOURCE] frames/sec = " + source.advancedFileProperties.videoStreamProperties.fps);

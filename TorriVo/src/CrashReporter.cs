@@ -63,7 +63,7 @@ namespace TorriVo
 		/// </summary>
 		private readonly string ErrorDirectory = String.Format(@"{0}\Errors", Environment.CurrentDirectory);
 		private string strErrorLog = "";
-		private LogVerbosity queuedLevel = LogVerbosity.LOG_LEVEL_2;		
+		private LogVerbosity queuedLevel = LogVerbosity.Info;		
 
 		protected override void Dispose(bool disposing) {
 			if (disposing && components != null) {

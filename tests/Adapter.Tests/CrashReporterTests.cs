@@ -25,10 +25,10 @@ namespace adapter.Tests
         public void LogKeepsTheLastQueuedEventsUpToTheLimit()
         {
             // Nothing is printed below level 0.
-            CrashReporter reporter = app.Ui(() => new CrashReporter(2, LogVerbosity.Light, (LogVerbosity)(-1)));
+            CrashReporter reporter = app.Ui(() => new CrashReporter(2, LogVerbosity.Info, (LogVerbosity)(-1)));
             reporter.logEvent(LogVerbosity.Error, "error");
             reporter.logEvent(LogVerbosity.Verbose, "verbose");
-            reporter.logEvent(LogVerbosity.INFO, "info");
+            reporter.logEvent(LogVerbosity.Info, "info");
             reporter.logEvent(LogVerbosity.Verbose, "verbose");
 
             var queue = (Queue<Dictionary<string, object>>)typeof(CrashReporter)

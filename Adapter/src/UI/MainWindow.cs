@@ -270,7 +270,7 @@ namespace adapter.UI
             // The handlers are attached before the splash screen, the update check and preset
             // loading, so failures during startup also reach the crash reporter.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
-            crashReporterInstance = new TorriVo.CrashReporter(500, TorriVo.LogVerbosity.Light, TorriVo.LogVerbosity.Scrubbed);
+            crashReporterInstance = new TorriVo.CrashReporter(500, TorriVo.LogVerbosity.Info, TorriVo.LogVerbosity.Error);
 
             //show splash window
             splashThread = new System.Threading.Thread(StartSplash);

@@ -727,7 +727,7 @@ namespace adapter.UI.Input_Controls
 
         private void SuspendFFmpegProcess()
         {
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "FFmpeg process suspended");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "FFmpeg process suspended");
             // Nothing is suspended before the running item's id is stored.
             if (currentFFmpegProcessId == -1)
             {
@@ -754,7 +754,7 @@ namespace adapter.UI.Input_Controls
 
         private void ResumeFFmpegProcess()
         {
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "FFmpeg process resumed");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "FFmpeg process resumed");
             if (currentFFmpegProcessId == -1)
             {
                 return;
@@ -814,7 +814,7 @@ namespace adapter.UI.Input_Controls
 
             if (successFlag)
             {
-                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] All conversions successful");
+                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] All conversions successful");
 
                 MessageBox.Show("All conversions have completed.");
                 // The share dialog appears only when the shareScreenShown setting is true.
@@ -896,7 +896,7 @@ namespace adapter.UI.Input_Controls
 
         private void importFilesToITunes()
         {
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] Importing files into iTunes");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] Importing files into iTunes");
             foreach (SourceItem item in sourcesToConvert)
             {
                 if (MainWindow.mainWindowCommonInstance.mainToolbar1.stopButtonPressed)
@@ -932,9 +932,9 @@ namespace adapter.UI.Input_Controls
         private string GetFFMPEGArgumentsForOutput(SourceItem source)
         {
 
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] >>> BEGIN OUTPUT INFO <<<");
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] preset = " + MainWindow.mainWindowCommonInstance.mainToolbar1.currentMediaFormat.name);
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] extension = " + MainWindow.mainWindowCommonInstance.mainToolbar1.currentMediaFormat.format);
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] >>> BEGIN OUTPUT INFO <<<");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] preset = " + MainWindow.mainWindowCommonInstance.mainToolbar1.currentMediaFormat.name);
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] extension = " + MainWindow.mainWindowCommonInstance.mainToolbar1.currentMediaFormat.format);
 
             string ffmpegArg = "";
 
@@ -956,7 +956,7 @@ namespace adapter.UI.Input_Controls
                             if (!ffmpegArg.Contains(" -b "))
                             {
                                 ffmpegArg += Utilities.getArgStringFor(" -b ", (source.advancedFileProperties.bitRate / 1024).ToString());
-                                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] video bitrate override = " + (source.advancedFileProperties.bitRate / 1024).ToString());
+                                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] video bitrate override = " + (source.advancedFileProperties.bitRate / 1024).ToString());
                             }
                         }
                         else
@@ -971,7 +971,7 @@ namespace adapter.UI.Input_Controls
                         {
                             ffmpegArg += Utilities.getArgStringFor(" -ab ",
                                    (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
-                            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] audio bitrate override = " + (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
+                            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] audio bitrate override = " + (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
                         }
                     }
                     break;
@@ -982,7 +982,7 @@ namespace adapter.UI.Input_Controls
                         {
                             ffmpegArg += Utilities.getArgStringFor(" -ab ",
                                    (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
-                            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] audio bitrate override = " + (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
+                            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] audio bitrate override = " + (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
                         }
                     }
                     break;
@@ -1008,14 +1008,14 @@ namespace adapter.UI.Input_Controls
             {
                 ffmpegArg = ffmpegArg + " -ss " + source.timeCropStart.ToString(CultureInfo.InvariantCulture);
                 ffmpegArg = ffmpegArg + " -t " + (source.timeCropEnd - source.timeCropStart).ToString(CultureInfo.InvariantCulture);
-                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] cropping output " + source.timeCropStart.ToString() + " to " + source.timeCropEnd.ToString());
+                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] cropping output " + source.timeCropStart.ToString() + " to " + source.timeCropEnd.ToString());
             }
 
             // The output path comes after all output options.
             ffmpegArg = ffmpegArg  + " \"" + source.outputFilePath + "\"";
             ffmpegArg = ffmpegArg + " -threads 0";
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.EXTRA_DEBUG_INFO, "FFmpeg cmd: " + ffmpegArg);
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] >>> END OUTPUT INFO <<<");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "FFmpeg cmd: " + ffmpegArg);
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] >>> END OUTPUT INFO <<<");
             return ffmpegArg;
         }
 
@@ -1076,7 +1076,7 @@ namespace adapter.UI.Input_Controls
                     meta = meta + " -metadata year=\""
                            + source.advancedFileProperties.audioMetadata.meta__year.ToString() + "\"";
                 }
-                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, "[OUTPUT] adding metadata = " + meta);
+                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] adding metadata = " + meta);
                 return meta;
             }
             catch (NullReferenceException)
@@ -1101,7 +1101,7 @@ namespace adapter.UI.Input_Controls
             ProcessCaller senderPC = (ProcessCaller)sender;
             string lastLine = e.Text;
 
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.EXTRA_DEBUG_INFO, lastLine);
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, lastLine);
 
             double currOut = FFmpegOutputDecoder.getCurrentTimeFromOutputLine(lastLine);
             SourceItem sourceItem = (SourceItem)senderPC.ProcessObject;
@@ -1154,7 +1154,7 @@ namespace adapter.UI.Input_Controls
                     sourceItem.conversionStatus = "Converting: " + intPercentage + "%";
                 }
 
-                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.INFO, intPercentage.ToString() + "% conversion progress");
+                MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, intPercentage.ToString() + "% conversion progress");
             }
 
             UpdateSourceList(sourceItem);
@@ -1175,7 +1175,7 @@ namespace adapter.UI.Input_Controls
 
         private void processCaller_Failed(object sender, ThreadExceptionEventArgs e)
         {
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.ERROR, "Process Caller Failure");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Error, "Process Caller Failure");
             ProcessCaller senderPC = (ProcessCaller)sender;
             SourceItem currSource = (SourceItem)senderPC.ProcessObject;
             // Progress is reset to 0 so allConversionsFinished counts this item as unsuccessful.
@@ -1186,7 +1186,7 @@ namespace adapter.UI.Input_Controls
 
         private void processCaller_Cancelled(object sender, EventArgs e)
         {
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.ERROR, "Process Caller Cancelled");
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Error, "Process Caller Cancelled");
             ProcessCaller senderPC = (ProcessCaller)sender;
             SourceItem currSource = (SourceItem)senderPC.ProcessObject;
             // Same reset as a failure: a canceled item never counts as completed.

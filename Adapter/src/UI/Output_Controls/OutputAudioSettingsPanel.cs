@@ -171,7 +171,7 @@ namespace adapter.UI.Output_Controls
                 audioSettingsArguments += " -an ";
             }
 
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Debug, "[OUTPUT] audio settings cmd = " + audioSettingsArguments);
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[OUTPUT] audio settings cmd = " + audioSettingsArguments);
 
             return audioSettingsArguments;
         }

@@ -271,7 +271,7 @@ namespace adapter.UI.Output_Controls
                 ffmpegCommands += " -an ";
             }
 
-            MainWindow.crashReporterInstance.logEvent(LogVerbosity.Debug, "[OUTPUT] resolution settings cmd = " + ffmpegCommands);
+            MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, "[OUTPUT] resolution settings cmd = " + ffmpegCommands);
 
             return ffmpegCommands;
         }

@@ -65,7 +65,7 @@ namespace adapter.UI.Output_Controls
             videoSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_BIT_RATE, this.cbBitRate.SelectedItem.ToString());
             videoSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_FRAME_RATE, this.cbFrameRate.SelectedItem.ToString());
 
-            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Debug, "[OUTPUT] video settings cmd = " + videoSettingsArguments);
+            MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[OUTPUT] video settings cmd = " + videoSettingsArguments);
 
             return videoSettingsArguments;
         }

@@ -272,7 +272,7 @@ namespace adapter.UI.Preview_Controls
 				}
 				catch (Exception ex)
 				{
-					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Full, ex.TargetSite + " " + ex.Message);
+					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, ex.TargetSite + " " + ex.Message);
 					MessageBox.Show("Unable to pause or resume media.");
 				}
 				if (this.mediaPaused)
@@ -305,7 +305,7 @@ namespace adapter.UI.Preview_Controls
 				}
 				catch (Exception ex2)
 				{
-					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Full, ex2.TargetSite + " " + ex2.Message);
+					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, ex2.TargetSite + " " + ex2.Message);
 					MessageBox.Show("Unable to preview media.");
 					this.mediaPlaying = false;
 					this.LockTimeCrop(this.mediaPlaying);
@@ -343,7 +343,7 @@ namespace adapter.UI.Preview_Controls
 				}
 				catch (Exception ex)
 				{
-					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Full, ex.TargetSite + " " + ex.Message);
+					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, ex.TargetSite + " " + ex.Message);
 					if (!(ex is ThreadAbortException))
 					{
 						MessageBox.Show("Unable to stop media.");
@@ -592,7 +592,7 @@ namespace adapter.UI.Preview_Controls
 				}
 				catch (ArgumentOutOfRangeException ex)
 				{
-					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Full, ex.TargetSite + " " + ex.Message);
+					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, ex.TargetSite + " " + ex.Message);
 					return;
 				}
 				finally
