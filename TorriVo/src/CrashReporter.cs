@@ -62,7 +62,7 @@ namespace TorriVo
 		/// executable's folder.
 		/// </summary>
 		private readonly string ErrorDirectory = String.Format(@"{0}\Errors", Environment.CurrentDirectory);
-		private string strErrorLog = "";
+		private string errorLogPath = "";
 		private LogVerbosity queuedLevel = LogVerbosity.Info;		
 
 		protected override void Dispose(bool disposing) {
@@ -548,14 +548,14 @@ namespace TorriVo
 
 			// Only events logged before this call appear. Later logEvent calls do not update the
 			// text box.
-			foreach (var activity_log in queue_loggedEvents) {
-				var prepend = "[" + activity_log["level"] + "] " + activity_log["timestamp"] + " " + activity_log["message"];
-				textBoxEventLog.AppendText(prepend + "\n");
+			foreach (var loggedEvent in queue_loggedEvents) {
+				var line = "[" + loggedEvent["level"] + "] " + loggedEvent["timestamp"] + " " + loggedEvent["message"];
+				textBoxEventLog.AppendText(line + "\n");
 			}
 
 			// The name has one-second resolution. Two reports in the same second share a path, and
 			// File.CreateText overwrites the first.
-			strErrorLog = string.Format(@"{0}\{1:yyyy}_{1:MM}_{1:dd}_{1:HH}{1:mm}{1:ss}.txt", ErrorDirectory, DateTime.Now);
+			errorLogPath = string.Format(@"{0}\{1:yyyy}_{1:MM}_{1:dd}_{1:HH}{1:mm}{1:ss}.txt", ErrorDirectory, DateTime.Now);
 		}
 
 		private void buttonSend_Click(object sender, EventArgs e) {
@@ -598,12 +598,12 @@ namespace TorriVo
 		public static void UploadFilesToRemoteUrl(string url, string file, Dictionary<string, object> dict) {
 			var boundary = "----------------------------" + DateTime.Now.Ticks.ToString("x");
 
-			var httpWebRequest2 = (HttpWebRequest)WebRequest.Create(url);
-			httpWebRequest2.ContentType = "multipart/form-data; boundary=" + boundary;
-			httpWebRequest2.Method = "POST";
-			httpWebRequest2.KeepAlive = true;
-			httpWebRequest2.Credentials = CredentialCache.DefaultCredentials;
-			httpWebRequest2.UserAgent = "SFBCrashReporter";
+			var request = (HttpWebRequest)WebRequest.Create(url);
+			request.ContentType = "multipart/form-data; boundary=" + boundary;
+			request.Method = "POST";
+			request.KeepAlive = true;
+			request.Credentials = CredentialCache.DefaultCredentials;
+			request.UserAgent = "SFBCrashReporter";
 
 			var stream = new MemoryStream();
 			var separatorbytes = Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
@@ -643,8 +643,8 @@ namespace TorriVo
 
 			// ContentLength must be set before GetRequestStream. The whole body, file included, is
 			// therefore built in memory first.
-			httpWebRequest2.ContentLength = stream.Length;
-			var requestStream = httpWebRequest2.GetRequestStream();
+			request.ContentLength = stream.Length;
+			var requestStream = request.GetRequestStream();
 
 			stream.Position = 0L;
 			var streamBytes = new byte[stream.Length];
@@ -657,15 +657,15 @@ namespace TorriVo
 
 			// GetResponse throws WebException on a non-success status. The body is read only to
 			// drain it.
-			var httpWebResponse2 = httpWebRequest2.GetResponse();
-			var responseStream = httpWebResponse2.GetResponseStream();
+			var response = request.GetResponse();
+			var responseStream = response.GetResponseStream();
 
 			var streamReader = new StreamReader(responseStream);
 			streamReader.ReadToEnd();
 
-			httpWebResponse2.Close();
-			httpWebRequest2 = null;
-			httpWebResponse2 = null;
+			response.Close();
+			request = null;
+			response = null;
 		}
 
 		/// <summary>
@@ -673,7 +673,7 @@ namespace TorriVo
 		/// as false.
 		/// </summary>
 		private bool SendBugReport() {
-			var file = strErrorLog;
+			var file = errorLogPath;
 
 			var hash = new Dictionary<string, object>();
 			var computerInfo = new ComputerInfo();
@@ -719,7 +719,7 @@ namespace TorriVo
 			}
 
 			try {
-				errlog = File.CreateText(strErrorLog);
+				errlog = File.CreateText(errorLogPath);
 
 				//add the user comment to the beginning of the log
 				if(!textBoxUserName.Text.Equals("")) {
@@ -799,8 +799,8 @@ namespace TorriVo
 			}
 
 			if (verbosityLevel <= consoleOutputLevel) {
-				var prepend = "[" + dict["level"] + "] " + (string)dict["message"];
-				Console.WriteLine(prepend);
+				var line = "[" + dict["level"] + "] " + dict["message"];
+				Console.WriteLine(line);
 			}
 		}
 	}
