@@ -59,7 +59,7 @@ namespace adapter
             ProcessStartInfo StartInfo = new ProcessStartInfo();
             ffmpegProcess.StartInfo = StartInfo;
             // Both the executable and the codec library must be present before FFmpeg is started.
-            string[] ffmpegFilesToCheck = { System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + @"\Adapter\ffmpeg\ffmpeg.exe", System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + @"\Adapter\ffmpeg\avcodec-53.dll" };
+            string[] ffmpegFilesToCheck = { ffmpegExecutablePath, System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + @"\Adapter\ffmpeg\avcodec-53.dll" };
             if (!Utilities.verifyNecessaryComponentsExist(ffmpegFilesToCheck))
             {
                 System.Windows.Forms.MessageBox.Show("Necessary components are missing, please re-install Adapter and allow all files to download and install fully.  Adapter will now close.");

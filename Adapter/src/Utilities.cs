@@ -255,7 +255,7 @@ namespace adapter
 			string unit = "";
 			// The codes carry their own spaces and must match exactly. For example, (" -ab ",
 			// "192") gives " -ab 192k".
-			if (ffmpegOptionCode == " -b " || ffmpegOptionCode == " -ab " )
+			if (ffmpegOptionCode == FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_BIT_RATE || ffmpegOptionCode == FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE )
 			{
 				unit = "k";
 			}
@@ -274,15 +274,15 @@ namespace adapter
 				return null;
 			}
 
-            IITUserPlaylist dirListPlaylist = (IITUserPlaylist)iTunesAppObj.LibrarySource.Playlists.get_ItemByName("Adapter");
-			if (dirListPlaylist == null)
+            IITUserPlaylist adapterPlaylist = (IITUserPlaylist)iTunesAppObj.LibrarySource.Playlists.get_ItemByName("Adapter");
+			if (adapterPlaylist == null)
 			{
 				// The playlist is created only when no library playlist named "Adapter" exists, so
 				// repeated imports reuse one playlist.
-				dirListPlaylist = (IITUserPlaylist)iTunesAppObj.CreatePlaylist("Adapter");
+				adapterPlaylist = (IITUserPlaylist)iTunesAppObj.CreatePlaylist("Adapter");
 			}
 
-			return dirListPlaylist;
+			return adapterPlaylist;
 		}
 
 		internal static iTunesApp safelyGetITunes()

@@ -158,9 +158,9 @@ namespace adapter
                         {
                             if (name == "ImageFormat")
                             {
-                                ImageFormat FI = new ImageFormat();
-                                FI.ParseXMLReader(reader);
-                                this.imageFormats.Add(FI);
+                                ImageFormat imageFormat = new ImageFormat();
+                                imageFormat.ParseXMLReader(reader);
+                                this.imageFormats.Add(imageFormat);
                             }
                         }
                         catch (Exception x)

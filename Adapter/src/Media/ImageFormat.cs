@@ -55,7 +55,7 @@ namespace adapter.Media
 	    }
 
 	    private void handleText(XmlTextReader reader) {
-	        object tmp =null;
+	        object storedValue =null;
 	        string text = reader.Value;
 
 	        if (text.Trim().Length == 0)
@@ -63,14 +63,14 @@ namespace adapter.Media
 
 	        // Repeated text under one key is appended to the same list; a non-list value stays
 	        // unchanged.
-	        if (parameters.TryGetValue(nodeKey, out tmp) == true) {
-	            if (tmp is ArrayList)
-	                ((ArrayList) tmp).Add(text);
+	        if (parameters.TryGetValue(nodeKey, out storedValue) == true) {
+	            if (storedValue is ArrayList)
+	                ((ArrayList) storedValue).Add(text);
 	        }
 	        else {
-	            ArrayList temp = new ArrayList();
-	            temp.Add(text);
-	            parameters.Add(nodeKey, temp);
+	            ArrayList values = new ArrayList();
+	            values.Add(text);
+	            parameters.Add(nodeKey, values);
 	        }
 	    }
 	}

@@ -289,8 +289,7 @@ namespace adapter.Media
                 for (int i = 0; i < reader.AttributeCount; i++)
                 {                    
                     reader.MoveToAttribute(i);
-                    string name = reader.Name;
-                    dictionary.Add(name, reader.Value);
+                    dictionary.Add(reader.Name, reader.Value);
                 }
                 // Returns to the element so the next Read continues from it rather than from an
                 // attribute.
@@ -337,9 +336,9 @@ namespace adapter.Media
             }
             else
             {
-                ArrayList array = new ArrayList();
-                array.Add(value);
-                this.parameters[this.nodeKey] = array;
+                ArrayList values = new ArrayList();
+                values.Add(value);
+                this.parameters[this.nodeKey] = values;
             }
         }
 

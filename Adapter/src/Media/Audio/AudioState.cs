@@ -25,12 +25,12 @@ namespace adapter.Media.Audio
 		/* Constructors */
 		internal AudioState()
 		{
-			string currentAudioFormat = adapter.Properties.Settings.Default.defaultAudioFormat;
-			if(currentAudioFormat.Length > 0)
+			string savedAudioFormatName = adapter.Properties.Settings.Default.defaultAudioFormat;
+			if(savedAudioFormatName.Length > 0)
 			{
 				foreach(AudioFormat af in XMLConfigManager.xmlManager.audioFormats)
 				{
-					if(af.name == currentAudioFormat)
+					if(af.name == savedAudioFormatName)
 					{
 						this.currentAudioFormat = af;
 						break;

@@ -14,12 +14,12 @@ namespace adapter.Media.Image
         /// </summary>
         internal ImageState()
         {
-            String str = global::adapter.Properties.Settings.Default.defaultImageFormat;
-            if (str.Length > 0)
+            String savedImageFormatName = global::adapter.Properties.Settings.Default.defaultImageFormat;
+            if (savedImageFormatName.Length > 0)
             {
                 foreach (ImageFormat imageFormat in XMLConfigManager.xmlManager.imageFormats)
                 {
-                    if (imageFormat.name == str)
+                    if (imageFormat.name == savedImageFormatName)
                     {
                         currentImageFormat = imageFormat;
                         break;
