@@ -148,7 +148,7 @@ namespace adapter.UI.Output_Controls
         {
             string audioSettingsArguments = "";
 
-            audioSettingsArguments += Utilities.getArgStringFor(" -ar ", this.cbSampleRate.SelectedItem.ToString());
+            audioSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_SAMPLE_RATE, this.cbSampleRate.SelectedItem.ToString());
             // With "Source" chosen, the bit rate is kept unless the source's rate is higher than
             // the last listed value. In that case it is capped to that value. Example: a source
             // bitRate of 327680 / 1024 = 320, with a last item of 256, gives " -ab 256". Integer
@@ -158,17 +158,17 @@ namespace adapter.UI.Output_Controls
                 // The last bit rate item must parse as a whole number, or Convert.ToInt32 throws.
                 int tempBitrate = Convert.ToInt32(this.cbBitRate.Items[this.cbBitRate.Items.Count-1]);
                 if(source.advancedFileProperties.audioStreamProperties.bitRate / 1024 > tempBitrate) {
-                    audioSettingsArguments += Utilities.getArgStringFor(" -ab ", tempBitrate.ToString());
+                    audioSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE, tempBitrate.ToString());
                 }
             }
             else {
-                audioSettingsArguments += Utilities.getArgStringFor(" -ab ", this.cbBitRate.SelectedItem.ToString());
+                audioSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE, this.cbBitRate.SelectedItem.ToString());
             }
-            audioSettingsArguments += Utilities.getArgStringFor(" -ac ", this.cbAudioChannel.SelectedItem.ToString());
-            audioSettingsArguments += Utilities.getArgStringFor(" -acodec ", this.cbEncoder.SelectedItem.ToString());
+            audioSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_CHANNELS, this.cbAudioChannel.SelectedItem.ToString());
+            audioSettingsArguments += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_ENCODER, this.cbEncoder.SelectedItem.ToString());
             // -an is appended after the other audio options whenever the box is checked.
             if(cbStripAudio.Checked) {
-                audioSettingsArguments += " -an ";
+                audioSettingsArguments += FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_STRIP_AUDIO;
             }
 
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "[OUTPUT] audio settings cmd = " + audioSettingsArguments);

@@ -216,27 +216,26 @@ namespace adapter.UI.Output_Controls
             {
                 if (this.cbShrinkOnly.Checked)
                 {
-                    // This local hides the val field.
-                    string val = this.cbSize.SelectedItem.ToString();
-                    string[] heightAndWidth = val.Split('x');
+                    string selectedSize = this.cbSize.SelectedItem.ToString();
+                    string[] widthAndHeight = selectedSize.Split('x');
 
                     // Each dimension is checked on its own, and if either is too big the source
                     // size replaces the preset as a whole. A 1280x720 preset on a 640x480 source
                     // gives -s 640x480.
-                    if (Convert.ToInt32(heightAndWidth[0]) >
+                    if (Convert.ToInt32(widthAndHeight[0]) >
                         source.advancedFileProperties.videoStreamProperties.width ||
-                        Convert.ToInt32(heightAndWidth[1]) >
+                        Convert.ToInt32(widthAndHeight[1]) >
                         source.advancedFileProperties.videoStreamProperties.height)
                         
-                        ffmpegCommands += " -s " +
+                        ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_SIZE +
                             source.advancedFileProperties.videoStreamProperties.width +
                             "x" + source.advancedFileProperties.videoStreamProperties.height;
                     
                     else
-                        ffmpegCommands += " -s " + this.cbSize.SelectedItem.ToString();
+                        ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_SIZE + this.cbSize.SelectedItem.ToString();
                 }
                 else
-                    ffmpegCommands += " -s " + this.cbSize.SelectedItem.ToString();
+                    ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_SIZE + this.cbSize.SelectedItem.ToString();
             }
             else if (this.rbResolutionCustom.Checked)
             {
@@ -247,28 +246,28 @@ namespace adapter.UI.Output_Controls
                         this.nudHeight.Value >
                         source.advancedFileProperties.videoStreamProperties.height)
                         
-                        ffmpegCommands += " -s " +
+                        ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_SIZE +
                             source.advancedFileProperties.videoStreamProperties.width +
                             "x" + source.advancedFileProperties.videoStreamProperties.height;
                     
                     else
-                        ffmpegCommands += " -s " +
+                        ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_SIZE +
                             this.nudWidth.Value.ToString() + "x" +
                             this.nudHeight.Value.ToString();
                 }
                 else
-                    ffmpegCommands += " -s " +
+                    ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_SIZE +
                         this.nudWidth.Value.ToString() + "x" +
                         this.nudHeight.Value.ToString();
             }
             // The slider runs from 0 to 100, so the default 80 becomes " -qcomp 0.8".
             double quality = this.tbQuality.Value * 0.01;
-            ffmpegCommands += " -qcomp " + quality.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_QUALITY + quality.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             //images carry no audio stream
             if (MainWindow.mainWindowCommonInstance.currentMediaMode == AdapterMediaMode.Image)
             {
-                ffmpegCommands += " -an ";
+                ffmpegCommands += FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_STRIP_AUDIO;
             }
 
             MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, "[OUTPUT] resolution settings cmd = " + ffmpegCommands);

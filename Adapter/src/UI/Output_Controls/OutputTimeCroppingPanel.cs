@@ -221,7 +221,7 @@ namespace adapter.UI.Output_Controls
             pnl_CroppedDuration.Width = cropRightEdge - cropLeftEdge;
 
             // Write values out for handling by other parts of the system          
-            currentTimeCropStart = startPercent * (double)sourceFullDuration;
+            currentTimeCropStart = startPercent * sourceFullDuration;
             // Committed even while cropping is unchecked. The flag travels with the times so the
             // receiver can ignore them.
             MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1
@@ -251,7 +251,7 @@ namespace adapter.UI.Output_Controls
             pnl_CroppedDuration.Width = widthOfcroppedPanel;
 
             // Write values out for handling by other parts of the system          
-            currentTimeCropEnd = endPercent * (double)sourceFullDuration;
+            currentTimeCropEnd = endPercent * sourceFullDuration;
             MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1
                 .commitTimeCropBounds(cbEnableCropping.Checked, currentTimeCropStart, currentTimeCropEnd);
 

@@ -295,17 +295,17 @@ namespace adapter.UI.Preview_Controls
 					{
 						// Start trim as a fraction of the whole clip, e.g. a 30 s start in a 120 s
 						// file gives 0.25.
-						double num = MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.timeCropStart / MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.advancedFileProperties.duration;
-						this.vlcUserControl1.Position = 1f * (float)num;
+						double startFraction = MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.timeCropStart / MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.advancedFileProperties.duration;
+						this.vlcUserControl1.Position = (float)startFraction;
 					}
 					this.trackThread = new Thread(new ThreadStart(this.TrackingThread));
 					this.trackThread.Start();
 					this.playEndThread = new Thread(new ThreadStart(this.PlayingEndedThread));
 					this.playEndThread.Start();
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, ex2.TargetSite + " " + ex2.Message);
+					MainWindow.crashReporterInstance.logEvent(LogVerbosity.Verbose, ex.TargetSite + " " + ex.Message);
 					MessageBox.Show("Unable to preview media.");
 					this.mediaPlaying = false;
 					this.LockTimeCrop(this.mediaPlaying);
@@ -426,23 +426,23 @@ namespace adapter.UI.Preview_Controls
 			// The first check waits 5 s, then polls once a second until the media ends or passes
 			// the trim end.
 			Thread.Sleep(5000);
-			bool flag = true;
-			bool flag2 = false;
-			while (flag)
+			bool keepPolling = true;
+			bool pastCropEnd = false;
+			while (keepPolling)
 			{
 				if (MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.isCropped)
 				{
 					// End trim as a fraction, e.g. 90 s of a 120 s file gives 0.75; playback stops
 					// once the position reaches it.
-					double num = MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.timeCropEnd / MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.advancedFileProperties.duration;
-					if (this.vlcUserControl1.Position >= 1f * (float)num)
+					double endFraction = MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.timeCropEnd / MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.advancedFileProperties.duration;
+					if (this.vlcUserControl1.Position >= (float)endFraction)
 					{
-						flag2 = true;
+						pastCropEnd = true;
 					}
 				}
-				if (this.vlcUserControl1.State == VlcMediaState.Ended || flag2)
+				if (this.vlcUserControl1.State == VlcMediaState.Ended || pastCropEnd)
 				{
-					flag = false;
+					keepPolling = false;
 					if (this.vlcUserControl1.Fullscreen)
 					{
 						this.vlcUserControl1.ToggleFullscreen();
@@ -467,14 +467,14 @@ namespace adapter.UI.Preview_Controls
 		private void PreviewCapture()
 		{
 			// With no position shown, the frame is taken at 0 s.
-			string text = "00:00:00";
+			string positionText = "00:00:00";
 			if (!this.txtPlayPosition.Text.Equals(""))
 			{
-				text = this.txtPlayPosition.Text;
+				positionText = this.txtPlayPosition.Text;
 			}
-			double num = Utilities.convertTimeToTotalSeconds(text);
+			double totalSeconds = Utilities.convertTimeToTotalSeconds(positionText);
 			// The text is whole seconds, so this only drops any fraction; e.g. 00:01:30 gives 90.
-			int second = Convert.ToInt32(num);
+			int second = Convert.ToInt32(totalSeconds);
 			Image frameFromVideoAtTime = FFmpegOutputDecoder.getFrameFromVideoAtTime(MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem, second, false);
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.InitialDirectory = Directory.GetParent(MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1.currentlySelectedSourceItem.sourceFilePath).ToString();
@@ -559,7 +559,7 @@ namespace adapter.UI.Preview_Controls
 					return;
 				}
 				// Maps 0..Maximum to the player's 0..1 position, e.g. 250 / 1000 = 0.25.
-				this.vlcUserControl1.Position = 1f * (float)trackBar.Value / (float)trackBar.Maximum;
+				this.vlcUserControl1.Position = (float)trackBar.Value / trackBar.Maximum;
 			}
 		}
 
@@ -581,14 +581,14 @@ namespace adapter.UI.Preview_Controls
 					this.vlcUserControl1.TogglePause();
 					this.croppedDisplayInitiated = true;
 				}
-				this.vlcUserControl1.Position = 1f * (float)proportion;
+				this.vlcUserControl1.Position = (float)proportion;
 				try
 				{
 					// A position outside 0..1 gives a value outside the bar's 0..1000 range; the
 					// exception is logged and the bar is left as it was. Tag is false meanwhile, as
 					// in SetTrackValue, so ValueChanged leaves the bar at the seek point.
 					this.trackbarPlayProgress.Tag = false;
-					this.trackbarPlayProgress.Value = (int)(this.vlcUserControl1.Position * (float)this.trackbarPlayProgress.Maximum);
+					this.trackbarPlayProgress.Value = (int)(this.vlcUserControl1.Position * this.trackbarPlayProgress.Maximum);
 				}
 				catch (ArgumentOutOfRangeException ex)
 				{
@@ -618,15 +618,14 @@ namespace adapter.UI.Preview_Controls
 				// Tag is false while Value is written here, so ValueChanged does not send this
 				// programmatic change back to the player as a seek.
 				this.trackbarPlayProgress.Tag = false;
-				double position = (double)this.vlcUserControl1.Position;
+				double position = this.vlcUserControl1.Position;
 				// Positions outside 0..1 are skipped so the trackbar value stays within
 				// 0..Maximum.
 				if (position >= 0.0 && position <= 1.0)
 				{
-					int num = (int)(position * (double)this.trackbarPlayProgress.Maximum);
-					this.trackbarPlayProgress.Value = num;
+					this.trackbarPlayProgress.Value = (int)(position * this.trackbarPlayProgress.Maximum);
 					// Whole seconds as HH:MM:SS, e.g. 3725 s shows 01:02:05.
-					TimeSpan timeSpan = TimeSpan.FromSeconds((double)this.vlcUserControl1.TimeSeconds);
+					TimeSpan timeSpan = TimeSpan.FromSeconds(this.vlcUserControl1.TimeSeconds);
 					this.txtPlayPosition.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
 				}
 				this.trackbarPlayProgress.Tag = true;
