@@ -172,12 +172,12 @@ namespace adapter.UI.Input_Controls
         {
             if (currentOLV.SelectedObjects.Count > 0)
             {
-                foreach (OLVListItem sourceItem in currentOLV.SelectedItems)
+                foreach (OLVListItem listItem in currentOLV.SelectedItems)
                 {
-                    SourceItem thisSource = (SourceItem)sourceItem.RowObject;
+                    SourceItem thisSource = (SourceItem)listItem.RowObject;
                     currentOLV.RemoveObject(thisSource);
                     thisSource = null;
-                    currentOLV.RefreshItem(sourceItem);
+                    currentOLV.RefreshItem(listItem);
                 }
             }
             // Once the list is empty, the Remove button is disabled and the selection cleared.
@@ -369,32 +369,32 @@ namespace adapter.UI.Input_Controls
 
         private void SourceList_DragDrop(DragEventArgs e)
         {
-            ArrayList invalidVideo = new ArrayList();
-            string[] stuff = (string[])e.Data.GetData(DataFormats.FileDrop);
+            ArrayList invalidFiles = new ArrayList();
+            string[] droppedPaths = (string[])e.Data.GetData(DataFormats.FileDrop);
             // Dropped data that holds no files, such as plain text, adds nothing.
-            if (stuff == null)
+            if (droppedPaths == null)
             {
                 return;
             }
 
             // Paths that are not existing files, such as folders, or are not valid for the current
             // mode are collected and reported together.
-            foreach (string stuffThing in stuff)
+            foreach (string droppedPath in droppedPaths)
             {
-                if (File.Exists(stuffThing) && Utilities.ensureMediaFileValidity(MainWindow.mainWindowCommonInstance.currentMediaMode, stuffThing))
+                if (File.Exists(droppedPath) && Utilities.ensureMediaFileValidity(MainWindow.mainWindowCommonInstance.currentMediaMode, droppedPath))
                 {
-                    AddFileToSourceList(stuffThing);
+                    AddFileToSourceList(droppedPath);
                 }
                 else
                 {
-                    invalidVideo.Add(stuffThing);
+                    invalidFiles.Add(droppedPath);
                 }
             }
 
-            if (invalidVideo.Count > 0)
+            if (invalidFiles.Count > 0)
             {
-                string message = "Unable to add " + invalidVideo.Count.ToString() + " file(s): \n";
-                foreach (string name in invalidVideo)
+                string message = "Unable to add " + invalidFiles.Count.ToString() + " file(s): \n";
+                foreach (string name in invalidFiles)
                 {
                     message = message + "\n" + name;
                 }
@@ -557,8 +557,8 @@ namespace adapter.UI.Input_Controls
             {
                 return;
             }
-            FileInfo theOutputFile = new FileInfo(currentItem.sourceFilePath);
-            if (theOutputFile.Exists)
+            FileInfo theSourceFile = new FileInfo(currentItem.sourceFilePath);
+            if (theSourceFile.Exists)
             {
                 Process.Start(new ProcessStartInfo()
                 {
@@ -587,7 +587,7 @@ namespace adapter.UI.Input_Controls
             sourcesToConvert = new ArrayList(convertingOLV.CheckedItems.Count);
 
             string destDirectory = "";
-            string destFileName = "";
+            string iTunesDirectory = "";
             UI.Output_Controls.OutputDirectoryPanel theOutputDirectoryPanel = null;
             //File Setup
             switch (MainWindow.mainWindowCommonInstance.convertingMediaMode)
@@ -597,7 +597,7 @@ namespace adapter.UI.Input_Controls
                         theOutputDirectoryPanel = MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1.video__DirectoryPanel;
                         // Folder used as the destination for the iTunes option; it stays empty in
                         // Image mode.
-                        destFileName = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos) + "\\Adapter";
+                        iTunesDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos) + "\\Adapter";
                         // Ringtone output is detected by exact preset name. The video and audio
                         // names differ (one has an asterisk), and each must match its own preset
                         // list.
@@ -607,7 +607,7 @@ namespace adapter.UI.Input_Controls
                 case AdapterMediaMode.Audio:
                     {
                         theOutputDirectoryPanel = MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1.audio__DirectoryPanel;
-                        destFileName = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic) + "\\Adapter";
+                        iTunesDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic) + "\\Adapter";
                         outputAsRingtones = AudioState.audioState.currentAudioFormat.name.Equals("iPhone Ringtone (.m4r)");
                     }
                     break;
@@ -630,7 +630,7 @@ namespace adapter.UI.Input_Controls
                 }
                 else if (theOutputDirectoryPanel.rbDirectITunes.Checked)
                 {
-                    destDirectory = destFileName;
+                    destDirectory = iTunesDirectory;
                 }
                 else if (theOutputDirectoryPanel.rbUseCustomDirectory.Checked)
                 {
@@ -939,8 +939,8 @@ namespace adapter.UI.Input_Controls
             string ffmpegArg = "";
 
             // -y lets FFmpeg overwrite an existing output file without prompting.
-            ffmpegArg += " -y ";
-            ffmpegArg = ffmpegArg + " -i  \"" + source.sourceFilePath + "\"";
+            ffmpegArg += FFmpegOutputDecoder.FFMPEG_CMD_FORCE_OVERWRITE;
+            ffmpegArg = ffmpegArg + FFmpegOutputDecoder.FFMPEG_CMD_INPUT_FILE + " \"" + source.sourceFilePath + "\"";
 
             switch (MainWindow.mainWindowCommonInstance.convertingMediaMode)
             {
@@ -953,23 +953,23 @@ namespace adapter.UI.Input_Controls
                             // Falls back to the source bitrate when the panels added no " -b ".
                             // The check depends on the exact spacing, and " -ab " does not match
                             // it. Example: 2048000 / 1024 gives 2000.
-                            if (!ffmpegArg.Contains(" -b "))
+                            if (!ffmpegArg.Contains(FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_BIT_RATE))
                             {
-                                ffmpegArg += Utilities.getArgStringFor(" -b ", (source.advancedFileProperties.bitRate / 1024).ToString());
+                                ffmpegArg += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_BIT_RATE, (source.advancedFileProperties.bitRate / 1024).ToString());
                                 MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] video bitrate override = " + (source.advancedFileProperties.bitRate / 1024).ToString());
                             }
                         }
                         else
                         {
                             // audio_only presets drop the video stream with -vn.
-                            ffmpegArg += " -vn ";
+                            ffmpegArg += FFmpegOutputDecoder.FFMPEG_CMD_VIDEO_STRIP_VIDEO;
                         }
                         ffmpegArg += MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1.video__AudioSettingsPanel.GetFFMPEGArgumentsFromPanel(source);
                         // The same fallback, applied to the audio bitrate when no " -ab " was
                         // added.
-                        if (!ffmpegArg.Contains(" -ab "))
+                        if (!ffmpegArg.Contains(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE))
                         {
-                            ffmpegArg += Utilities.getArgStringFor(" -ab ",
+                            ffmpegArg += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE,
                                    (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
                             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] audio bitrate override = " + (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
                         }
@@ -978,9 +978,9 @@ namespace adapter.UI.Input_Controls
                 case AdapterMediaMode.Audio:
                     {
                         ffmpegArg += MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1.audio__AudioSettingsPanel.GetFFMPEGArgumentsFromPanel(source);
-                        if (!ffmpegArg.Contains(" -ab "))
+                        if (!ffmpegArg.Contains(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE))
                         {
-                            ffmpegArg += Utilities.getArgStringFor(" -ab ",
+                            ffmpegArg += Utilities.getArgStringFor(FFmpegOutputDecoder.FFMPEG_CMD_AUDIO_BIT_RATE,
                                    (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
                             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] audio bitrate override = " + (source.advancedFileProperties.audioStreamProperties.bitRate / 1024).ToString());
                         }
@@ -995,7 +995,7 @@ namespace adapter.UI.Input_Controls
                     break;
             }
             // Lets FFmpeg use encoders it marks as experimental.
-            ffmpegArg += " -strict experimental";
+            ffmpegArg += FFmpegOutputDecoder.FFMPEG_CMD_FORCE_EXPERIMENTAL + "experimental";
 
             // add meta-data to audio
             if (MainWindow.mainWindowCommonInstance.convertingMediaMode == AdapterMediaMode.Audio)
@@ -1006,14 +1006,14 @@ namespace adapter.UI.Input_Controls
             // do the cropping
             if (((source.timeCropEnd - source.timeCropStart) > 0) && source.isCropped)
             {
-                ffmpegArg = ffmpegArg + " -ss " + source.timeCropStart.ToString(CultureInfo.InvariantCulture);
-                ffmpegArg = ffmpegArg + " -t " + (source.timeCropEnd - source.timeCropStart).ToString(CultureInfo.InvariantCulture);
+                ffmpegArg = ffmpegArg + FFmpegOutputDecoder.FFMPEG_CMD_SEEK_POSITION + source.timeCropStart.ToString(CultureInfo.InvariantCulture);
+                ffmpegArg = ffmpegArg + FFmpegOutputDecoder.FFMPEG_CMD_OUTPUT_DURATION + (source.timeCropEnd - source.timeCropStart).ToString(CultureInfo.InvariantCulture);
                 MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] cropping output " + source.timeCropStart.ToString() + " to " + source.timeCropEnd.ToString());
             }
 
             // The output path comes after all output options.
             ffmpegArg = ffmpegArg  + " \"" + source.outputFilePath + "\"";
-            ffmpegArg = ffmpegArg + " -threads 0";
+            ffmpegArg = ffmpegArg + FFmpegOutputDecoder.FFMPEG_CMD_MULTI_THREAD + "0";
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, "FFmpeg cmd: " + ffmpegArg);
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Info, "[OUTPUT] >>> END OUTPUT INFO <<<");
             return ffmpegArg;
@@ -1048,27 +1048,27 @@ namespace adapter.UI.Input_Controls
                 if (!source.advancedFileProperties.audioMetadata.meta__artist.Equals(""))
                 {
                     meta = meta + " -metadata author=\""
-                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__artist.ToString()) + "\"";
+                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__artist) + "\"";
                 }
                 if (!source.advancedFileProperties.audioMetadata.meta__name.Equals(""))
                 {
                     meta = meta + " -metadata title=\""
-                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__name.ToString()) + "\"";
+                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__name) + "\"";
                 }
                 if (!source.advancedFileProperties.audioMetadata.meta__album.Equals(""))
                 {
                     meta = meta + " -metadata album=\""
-                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__album.ToString()) + "\"";
+                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__album) + "\"";
                 }
                 if (!source.advancedFileProperties.audioMetadata.meta__genre.Equals(""))
                 {
                     meta = meta + " -metadata genre=\""
-                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__genre.ToString()) + "\"";
+                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__genre) + "\"";
                 }
                 if (!source.advancedFileProperties.audioMetadata.meta__track.Equals(""))
                 {
                     meta = meta + " -metadata track=\""
-                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__track.ToString()) + "\"";
+                           + EscapeQuotedArgument(source.advancedFileProperties.audioMetadata.meta__track) + "\"";
                 }
                 // The year is numeric, so it is not escaped.
                 if (source.advancedFileProperties.audioMetadata.meta__year != 0)
@@ -1103,7 +1103,7 @@ namespace adapter.UI.Input_Controls
 
             MainWindow.crashReporterInstance.logEvent(TorriVo.LogVerbosity.Verbose, lastLine);
 
-            double currOut = FFmpegOutputDecoder.getCurrentTimeFromOutputLine(lastLine);
+            double currentTime = FFmpegOutputDecoder.getCurrentTimeFromOutputLine(lastLine);
             SourceItem sourceItem = (SourceItem)senderPC.ProcessObject;
 
             if (sourceItem == null)
@@ -1126,16 +1126,16 @@ namespace adapter.UI.Input_Controls
             // duration of 0 leaves it at 0.
             if (sourceItem.isCropped && (sourceItem.timeCropEnd - sourceItem.timeCropStart) > 0)
             {
-                percentage = ((currOut * 100) / (sourceItem.timeCropEnd - sourceItem.timeCropStart));
+                percentage = ((currentTime * 100) / (sourceItem.timeCropEnd - sourceItem.timeCropStart));
             }
             else if (sourceItem.advancedFileProperties.duration > 0)
             {
-                percentage = ((currOut * 100) / sourceItem.advancedFileProperties.duration);
+                percentage = ((currentTime * 100) / sourceItem.advancedFileProperties.duration);
             }
 
             // Lines without a positive time leave conversionProgress as it was; cropped items show
             // Seeking... meanwhile.
-            if (currOut <= 0)
+            if (currentTime <= 0)
             {
                 if (sourceItem.isCropped && !sourceItem.conversionStatus.Equals("Completed!"))
                 {
@@ -1168,7 +1168,7 @@ namespace adapter.UI.Input_Controls
                     (MainWindow.mainWindowCommonInstance.convertingMediaMode == AdapterMediaMode.Video))
                 {
                     MainWindow.mainWindowCommonInstance.mediaViewController1.outputPreviewPanel1.ScreenImage
-                        = FFmpegOutputDecoder.getFrameFromVideoAtTime(sourceItem, Convert.ToInt32(currOut), false);
+                        = FFmpegOutputDecoder.getFrameFromVideoAtTime(sourceItem, Convert.ToInt32(currentTime), false);
                 }
             }
         }
