@@ -231,7 +231,7 @@ namespace adapter.UI
             ContextMenu cImageMenu = new ContextMenu();
 
             // In a MenuItem, the caption "-" is drawn as a separator line.
-            MenuItem mh = new MenuItem("-");
+            MenuItem separator = new MenuItem("-");
 
             string defaultFormatName = "";
 
@@ -242,7 +242,7 @@ namespace adapter.UI
                 MenuItem mi = new MenuItem(this.icbOutputFormat.Items[0].Text);
                 mi.Checked = true;
                 cImageMenu.MenuItems.Add(mi);
-                cImageMenu.MenuItems.Add(mh);
+                cImageMenu.MenuItems.Add(separator);
             }
 
             switch (MainWindow.mainWindowCommonInstance.currentMediaMode)
@@ -285,7 +285,7 @@ namespace adapter.UI
                         // on as "6".
                         int imageIndex = 0;
                         if (vF.iconFileName != null)
-                            imageIndex = (int)il_VideoOutputFormats.Images.IndexOfKey(vF.iconFileName);
+                            imageIndex = il_VideoOutputFormats.Images.IndexOfKey(vF.iconFileName);
 
 
                         menuImages.SetMenuImage(gMenu, imageIndex.ToString());
@@ -304,11 +304,11 @@ namespace adapter.UI
                     {
                         AudioFormat vAudioFormat = null;
 
-                        foreach (AudioFormat h in adapter.XMLConfigManager.xmlManager.audioFormats)
+                        foreach (AudioFormat format in adapter.XMLConfigManager.xmlManager.audioFormats)
                         {
-                            if (h.name == defaultFormatName)
+                            if (format.name == defaultFormatName)
                             {
-                                vAudioFormat = h;
+                                vAudioFormat = format;
                                 break;
                             }
                         }
@@ -332,7 +332,7 @@ namespace adapter.UI
 
                         int imageIndex = 0;
                         if (vF.iconFileName != null)
-                            imageIndex = (int)il_AudioOutputFormats.Images.IndexOfKey(vF.iconFileName);
+                            imageIndex = il_AudioOutputFormats.Images.IndexOfKey(vF.iconFileName);
 
                         menuImages.SetMenuImage(gMenu, imageIndex.ToString());
                         gMenu.OwnerDraw = true;
@@ -350,11 +350,11 @@ namespace adapter.UI
                     {
                         ImageFormat vImageFormat = null;
 
-                        foreach (ImageFormat h in adapter.XMLConfigManager.xmlManager.imageFormats)
+                        foreach (ImageFormat format in adapter.XMLConfigManager.xmlManager.imageFormats)
                         {
-                            if (h.name == defaultFormatName)
+                            if (format.name == defaultFormatName)
                             {
-                                vImageFormat = h;
+                                vImageFormat = format;
                                 break;
                             }
                         }
@@ -378,7 +378,7 @@ namespace adapter.UI
 
                         int imageIndex = 0;
                         if (vF.iconFileName != null)
-                            imageIndex = (int)il_ImageOutputFormats.Images.IndexOfKey(vF.iconFileName);
+                            imageIndex = il_ImageOutputFormats.Images.IndexOfKey(vF.iconFileName);
 
                         menuImages.SetMenuImage(gMenu, imageIndex.ToString());
                         gMenu.OwnerDraw = true;

@@ -131,9 +131,9 @@ namespace adapter.UI
 
         private void btn_Twitter_Click(object sender, EventArgs e)
         {
-            string tweetMessage = "http://twitter.com/home?status=I converted " + conversionCount + " file(s) using Adapter for Windows.  http://selmelin.example/adapter";
+            string tweetUrl = "http://twitter.com/home?status=I converted " + conversionCount + " file(s) using Adapter for Windows.  http://selmelin.example/adapter";
 
-            Utilities.launchWebsite( tweetMessage );
+            Utilities.launchWebsite( tweetUrl );
 
             // User has shared the good word, so don't continue to pester them about it.
             Properties.Settings.Default.shareScreenShown = false;

@@ -28,7 +28,7 @@ namespace adapter.UI
             InitializeComponent();
 
             // Display version
-            this.Version.Text = "Version " + Application.ProductVersion.ToString();
+            this.Version.Text = "Version " + Application.ProductVersion;
 
             // Deal with splash screen event handling
             splashTextUpdated += new splashTextUpdatedEventHandler(handleUpdatedSplashText);
