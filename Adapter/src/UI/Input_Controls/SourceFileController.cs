@@ -267,42 +267,42 @@ namespace adapter.UI.Input_Controls
 
         private void UpdateOutputPanelsToSource()
         {
-            UI.Output_Controls.OutputControllerPanel theOutputMedia = MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1;
+            UI.Output_Controls.OutputControllerPanel outputControllerPanel = MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1;
             switch (MainWindow.mainWindowCommonInstance.currentMediaMode)
             {
                 case AdapterMediaMode.Video:
                     {
-                        theOutputMedia.video__DirectoryPanel.SetCustomFileName(currentlySelectedSourceItem.outputFileName);
-                        theOutputMedia.video__DirectoryPanel.SetSourceDirectory(currentlySelectedSourceItem.sourceFilePath);
-                        theOutputMedia.video__ResolutionSettingsPanel.SetPixelDimensions(
+                        outputControllerPanel.video__DirectoryPanel.SetCustomFileName(currentlySelectedSourceItem.outputFileName);
+                        outputControllerPanel.video__DirectoryPanel.SetSourceDirectory(currentlySelectedSourceItem.sourceFilePath);
+                        outputControllerPanel.video__ResolutionSettingsPanel.SetPixelDimensions(
                             currentlySelectedSourceItem.advancedFileProperties.videoStreamProperties.width,
                             currentlySelectedSourceItem.advancedFileProperties.videoStreamProperties.height);
-                        theOutputMedia.video__TimeCroppingPanel.AllowTimeCropping(true);
-                        theOutputMedia.video__TimeCroppingPanel.SetCropBounds(currentlySelectedSourceItem.isCropped,
+                        outputControllerPanel.video__TimeCroppingPanel.AllowTimeCropping(true);
+                        outputControllerPanel.video__TimeCroppingPanel.SetCropBounds(currentlySelectedSourceItem.isCropped,
                                currentlySelectedSourceItem.advancedFileProperties.duration,
                                currentlySelectedSourceItem.timeCropStart, currentlySelectedSourceItem.timeCropEnd);
-                        theOutputMedia.video__SourceFileDetailsControl.ConstructVideoSourceFileDetails(currentlySelectedSourceItem);
+                        outputControllerPanel.video__SourceFileDetailsControl.ConstructVideoSourceFileDetails(currentlySelectedSourceItem);
                     }
                     break;
                 case AdapterMediaMode.Audio:
                     {
-                        theOutputMedia.audio__DirectoryPanel.SetCustomFileName(currentlySelectedSourceItem.outputFileName);
-                        theOutputMedia.audio__DirectoryPanel.SetSourceDirectory(currentlySelectedSourceItem.sourceFilePath);
-                        theOutputMedia.audio__TimeCroppingPanel.AllowTimeCropping(true);
-                        theOutputMedia.audio__TimeCroppingPanel.SetCropBounds(currentlySelectedSourceItem.isCropped,
+                        outputControllerPanel.audio__DirectoryPanel.SetCustomFileName(currentlySelectedSourceItem.outputFileName);
+                        outputControllerPanel.audio__DirectoryPanel.SetSourceDirectory(currentlySelectedSourceItem.sourceFilePath);
+                        outputControllerPanel.audio__TimeCroppingPanel.AllowTimeCropping(true);
+                        outputControllerPanel.audio__TimeCroppingPanel.SetCropBounds(currentlySelectedSourceItem.isCropped,
                                currentlySelectedSourceItem.advancedFileProperties.duration,
                                currentlySelectedSourceItem.timeCropStart, currentlySelectedSourceItem.timeCropEnd);
-                        theOutputMedia.audio__SourceFileDetailsControl.ConstructAudioSourceFileDetails(currentlySelectedSourceItem);
+                        outputControllerPanel.audio__SourceFileDetailsControl.ConstructAudioSourceFileDetails(currentlySelectedSourceItem);
                     }
                     break;
                 case AdapterMediaMode.Image:
                     {
-                        theOutputMedia.image__DirectoryPanel.SetCustomFileName(currentlySelectedSourceItem.outputFileName);
-                        theOutputMedia.image__DirectoryPanel.SetSourceDirectory(currentlySelectedSourceItem.sourceFilePath);
-                        theOutputMedia.image__ResolutionSettingsPanel.SetPixelDimensions(
+                        outputControllerPanel.image__DirectoryPanel.SetCustomFileName(currentlySelectedSourceItem.outputFileName);
+                        outputControllerPanel.image__DirectoryPanel.SetSourceDirectory(currentlySelectedSourceItem.sourceFilePath);
+                        outputControllerPanel.image__ResolutionSettingsPanel.SetPixelDimensions(
                             currentlySelectedSourceItem.advancedFileProperties.videoStreamProperties.width,
                             currentlySelectedSourceItem.advancedFileProperties.videoStreamProperties.height);
-                        theOutputMedia.image__SourceFileDetailsControl.ConstructImageSourceFileDetails(currentlySelectedSourceItem);
+                        outputControllerPanel.image__SourceFileDetailsControl.ConstructImageSourceFileDetails(currentlySelectedSourceItem);
                     }
                     break;
                 default:
@@ -313,32 +313,32 @@ namespace adapter.UI.Input_Controls
 
         private void ClearOutputPanels()
         {
-            UI.Output_Controls.OutputControllerPanel theOutputMedia = MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1;
+            UI.Output_Controls.OutputControllerPanel outputControllerPanel = MainWindow.mainWindowCommonInstance.mediaViewController1.outputControllerPanel1;
             switch (MainWindow.mainWindowCommonInstance.currentMediaMode)
             {
                 case AdapterMediaMode.Video:
                     {
-                        theOutputMedia.video__DirectoryPanel.SetCustomFileName("");
-                        theOutputMedia.video__DirectoryPanel.SetSourceDirectory("");
-                        theOutputMedia.video__ResolutionSettingsPanel.SetPixelDimensions(0, 0);
-                        theOutputMedia.video__TimeCroppingPanel.AllowTimeCropping(false);
-                        theOutputMedia.video__SourceFileDetailsControl.ConstructVideoSourceFileDetails(currentlySelectedSourceItem);
+                        outputControllerPanel.video__DirectoryPanel.SetCustomFileName("");
+                        outputControllerPanel.video__DirectoryPanel.SetSourceDirectory("");
+                        outputControllerPanel.video__ResolutionSettingsPanel.SetPixelDimensions(0, 0);
+                        outputControllerPanel.video__TimeCroppingPanel.AllowTimeCropping(false);
+                        outputControllerPanel.video__SourceFileDetailsControl.ConstructVideoSourceFileDetails(currentlySelectedSourceItem);
                     }
                     break;
                 case AdapterMediaMode.Audio:
                     {
-                        theOutputMedia.audio__DirectoryPanel.SetCustomFileName("");
-                        theOutputMedia.audio__DirectoryPanel.SetSourceDirectory("");
-                        theOutputMedia.audio__TimeCroppingPanel.AllowTimeCropping(false);
-                        theOutputMedia.audio__SourceFileDetailsControl.ConstructAudioSourceFileDetails(currentlySelectedSourceItem);
+                        outputControllerPanel.audio__DirectoryPanel.SetCustomFileName("");
+                        outputControllerPanel.audio__DirectoryPanel.SetSourceDirectory("");
+                        outputControllerPanel.audio__TimeCroppingPanel.AllowTimeCropping(false);
+                        outputControllerPanel.audio__SourceFileDetailsControl.ConstructAudioSourceFileDetails(currentlySelectedSourceItem);
                     }
                     break;
                 case AdapterMediaMode.Image:
                     {
-                        theOutputMedia.image__DirectoryPanel.SetCustomFileName("");
-                        theOutputMedia.image__DirectoryPanel.SetSourceDirectory("");
-                        theOutputMedia.image__ResolutionSettingsPanel.SetPixelDimensions(0, 0);
-                        theOutputMedia.image__SourceFileDetailsControl.ConstructImageSourceFileDetails(currentlySelectedSourceItem);
+                        outputControllerPanel.image__DirectoryPanel.SetCustomFileName("");
+                        outputControllerPanel.image__DirectoryPanel.SetSourceDirectory("");
+                        outputControllerPanel.image__ResolutionSettingsPanel.SetPixelDimensions(0, 0);
+                        outputControllerPanel.image__SourceFileDetailsControl.ConstructImageSourceFileDetails(currentlySelectedSourceItem);
                     }
                     break;
                 default:

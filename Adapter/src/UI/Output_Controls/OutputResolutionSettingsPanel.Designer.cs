@@ -165,7 +165,7 @@ namespace adapter.UI.Output_Controls
             this.tbQuality.TickFrequency = 10;
             this.tbQuality.TickStyle = System.Windows.Forms.TickStyle.None;
             this.tbQuality.Value = 80;
-            this.tbQuality.Scroll += new System.EventHandler(this.trackBar1_Scroll);
+            this.tbQuality.Scroll += new System.EventHandler(this.tbQuality_Scroll);
             // 
             // cbShrinkOnly
             // 

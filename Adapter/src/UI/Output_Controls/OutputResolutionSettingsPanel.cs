@@ -109,7 +109,7 @@ namespace adapter.UI.Output_Controls
         /// This handles tbQuality.Scroll, which fires on user moves only; setting tbQuality.Value
         /// in code leaves the label unchanged.
         /// </summary>
-        private void trackBar1_Scroll(object sender, EventArgs e)
+        private void tbQuality_Scroll(object sender, EventArgs e)
         {
             lblQuality.Text = tbQuality.Value.ToString() + "%";
         }

@@ -212,16 +212,16 @@ namespace adapter.UI.Output_Controls
         private void CalculateCropStart()
         {
             // For example, a value of 2500 gives 0.25, so the left edge is 9 + 0.25 * 400 = 109.
-            double startPercent = (double)tbStart.Value / (double)tbStart.Maximum;
+            double startFraction = (double)tbStart.Value / (double)tbStart.Maximum;
 
-            cropLeftEdge = pnl_FullDuration.Location.X + (int)(startPercent * pnl_FullDuration.Width);
+            cropLeftEdge = pnl_FullDuration.Location.X + (int)(startFraction * pnl_FullDuration.Width);
             pnl_CroppedDuration.Location = new Point(cropLeftEdge, pnl_FullDuration.Location.Y);
             // Uses the right edge from the last CalculateCropEnd, so the right side stays put
             // while the start moves.
             pnl_CroppedDuration.Width = cropRightEdge - cropLeftEdge;
 
             // Write values out for handling by other parts of the system          
-            currentTimeCropStart = startPercent * sourceFullDuration;
+            currentTimeCropStart = startFraction * sourceFullDuration;
             // Committed even while cropping is unchecked. The flag travels with the times so the
             // receiver can ignore them.
             MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1
@@ -234,16 +234,16 @@ namespace adapter.UI.Output_Controls
             {
                 // The preview seeks by fraction (0..1), not by seconds. It only seeks while
                 // cropping is on, so resets and disabled states leave the preview alone.
-                MainWindow.mainWindowCommonInstance.mediaViewController1.outputPreviewPanel1.SeekToPosition(startPercent);
+                MainWindow.mainWindowCommonInstance.mediaViewController1.outputPreviewPanel1.SeekToPosition(startFraction);
             }
         }
 
         // Calculate cropEnd pos (right edge) for use in the sepctrum panel and dependent bits
         private void CalculateCropEnd()
         {
-            double endPercent = (double)tbEnd.Value / (double)tbEnd.Maximum;
+            double endFraction = (double)tbEnd.Value / (double)tbEnd.Maximum;
 
-            cropRightEdge = pnl_FullDuration.Location.X + (int)(endPercent * pnl_FullDuration.Width);
+            cropRightEdge = pnl_FullDuration.Location.X + (int)(endFraction * pnl_FullDuration.Width);
             // Measured from the cropped bar's current left, which CalculateCropStart set.
             int widthOfcroppedPanel = cropRightEdge - pnl_CroppedDuration.Location.X;
 
@@ -251,7 +251,7 @@ namespace adapter.UI.Output_Controls
             pnl_CroppedDuration.Width = widthOfcroppedPanel;
 
             // Write values out for handling by other parts of the system          
-            currentTimeCropEnd = endPercent * sourceFullDuration;
+            currentTimeCropEnd = endFraction * sourceFullDuration;
             MainWindow.mainWindowCommonInstance.mediaViewController1.sourceFileController1
                 .commitTimeCropBounds(cbEnableCropping.Checked, currentTimeCropStart, currentTimeCropEnd);
 
